@@ -18,8 +18,6 @@ namespace Backup
 {
     public partial class Anasayfa : Form
     {
-        private System.ComponentModel.IContainer components = null;
-
         public Anasayfa()
         {
             InitializeComponent();

@@ -61,11 +61,11 @@ namespace Backup
                 if (f.tablar.SelectedTab.Name == "aylik")
                 {
                     zamanplanitipi = "Aylık";
-                    if (f.gun.Checked == true)
+                    if (f.DayOfMonthRadio.Checked == true)
                     {
                         zamanplanigun = f.gunu.Text + ". Günde";
                     }
-                    if (f.ay.Checked == true)
+                    if (f.OrdinalRadio.Checked == true)
                     {
                         zamanplanigun = f.ayin.Text + " " + f.gunum.Text + " Günü";
                     }
@@ -147,12 +147,12 @@ namespace Backup
                     if (ayardosyaotomatikliste.SelectedItems[0].SubItems[1].Text.IndexOf("Günde") > -1)
                     {
                         string[] gun = ayardosyaotomatikliste.SelectedItems[0].SubItems[1].Text.Split('.');
-                        f.gun.Checked = true; f.gunu.Text = gun[0];
+                        f.DayOfMonthRadio.Checked = true; f.gunu.Text = gun[0];
                     }
                     if (ayardosyaotomatikliste.SelectedItems[0].SubItems[1].Text.IndexOf("Günü") > -1)
                     {
                         string[] gun = ayardosyaotomatikliste.SelectedItems[0].SubItems[1].Text.Split(' ');
-                        f.ay.Checked = true; f.ayin.Text = gun[0]; f.gunum.Text = gun[1];
+                        f.OrdinalRadio.Checked = true; f.ayin.Text = gun[0]; f.gunum.Text = gun[1];
 
                     }
                 }
@@ -205,11 +205,11 @@ namespace Backup
                     if (f.tablar.SelectedTab.Name == "aylik")
                     {
                         zamanplanitipi = "Aylık";
-                        if (f.gun.Checked == true)
+                        if (f.DayOfMonthRadio.Checked == true)
                         {
                             zamanplanigun = f.gunu.Text + ". Günde";
                         }
-                        if (f.ay.Checked == true)
+                        if (f.OrdinalRadio.Checked == true)
                         {
                             zamanplanigun = f.ayin.Text + " " + f.gunum.Text + " Günü";
                         }
@@ -461,9 +461,9 @@ namespace Backup
 
         private void sqlfiltre_TextChanged(object sender, EventArgs e)
         {
-            foreach (int indexChecked in sqlvtler.CheckedIndices)
+            foreach (int indexChecked in sqlDatabaseList.CheckedIndices)
             {
-                sqlvtler.SetItemCheckState(indexChecked, CheckState.Unchecked);
+                sqlDatabaseList.SetItemCheckState(indexChecked, CheckState.Unchecked);
             }
 
         }
@@ -480,7 +480,7 @@ namespace Backup
 
         private void label25_Click(object sender, EventArgs e)
         {
-            if (dashweb.BackColor == System.Drawing.Color.Green)
+            if (WebDashPanel.BackColor == System.Drawing.Color.Green)
             {
                 try
                 {
@@ -495,8 +495,8 @@ namespace Backup
 
         private void button9_Click_1(object sender, EventArgs e)
         {
-            gorweb.Enabled = false;
-            if (dashweb.BackColor == System.Drawing.Color.Green)
+            ViewWebButton.Enabled = false;
+            if (WebDashPanel.BackColor == System.Drawing.Color.Green)
             {
                 try
                 {
@@ -507,7 +507,7 @@ namespace Backup
 
                 }
             }
-            gorweb.Enabled = true;
+            ViewWebButton.Enabled = true;
         }
 
         private void kilit_Click(object sender, EventArgs e)
@@ -579,8 +579,8 @@ namespace Backup
         {
             try
             {
-                sqlsa.Items.Clear();
-                sqlsa.Enabled = false;
+                sqlServer.Items.Clear();
+                sqlServer.Enabled = false;
                 System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
                 // GetLocalComputerName
                 string computerName = Environment.MachineName;
@@ -594,13 +594,13 @@ namespace Backup
                     {
                         foreach (var instanceName in instanceKey.GetValueNames())
                         {
-                            sqlsa.Items.Add(computerName + "\\" + instanceName);
+                            sqlServer.Items.Add(computerName + "\\" + instanceName);
                         }
                     }
                 }
-                sqlsa.Enabled = true;
+                sqlServer.Enabled = true;
                 Cursor.Current = Cursors.Default;
-                sqlsa.SelectedIndex = 0;
+                sqlServer.SelectedIndex = 0;
             }
             catch
             {
