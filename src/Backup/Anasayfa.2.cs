@@ -13,6 +13,8 @@ using System.Security.AccessControl;
 using System.Security.Principal;
 using System.ServiceProcess;
 using System.Security.Permissions;
+using System.Data.SqlClient;
+using System.Text;
 
 namespace Backup
 {
@@ -78,6 +80,47 @@ namespace Backup
             return output.ToString();
         }
 
+        /// <summary>
+        /// The account's own module on the server, for example "rsync://ali@sunucu/ali/".
+        /// </summary>
+        private string sunucuadresi()
+        {
+            return "rsync://" + kadi.Text + "@" + sunucu.Text + "/" + kadi.Text + "/";
+        }
+
+        /// <summary>
+        /// During a run rsync reads the password from the file baslat writes; outside a run that
+        /// file does not exist, so the password goes through RSYNC_PASSWORD instead.
+        /// </summary>
+        private string rsyncsifresi()
+        {
+            if (File.Exists(dayrektor + @"\\tmp"))
+            {
+                return "--password-file=\"" + cydizin(dayrektor + @"\\tmp") + "\" ";
+            }
+            Environment.SetEnvironmentVariable("RSYNC_PASSWORD", sifre.Text);
+            return "";
+        }
+
+        /// <summary>
+        /// Fetches kullanim.txt ("depo|kota|sure") from the root of the module into dayrektor and
+        /// returns rsync's output.
+        /// </summary>
+        private string kullanimindir()
+        {
+            return runla(dayrektor + "rsync.exe", "-t " + rsyncsifresi() + "\"" + sunucuadresi() + "kullanim.txt\" \"" + cydizin(dayrektor) + "\"");
+        }
+
+        private string zamanlamayukle()
+        {
+            return runla(dayrektor + "rsync.exe", "-t " + rsyncsifresi() + "\"" + cydizin(dayrektor + "zamanli.txt") + "\" \"" + sunucuadresi() + "\"");
+        }
+
+        private void logyukle()
+        {
+            runla(dayrektor + "rsync.exe", "-t " + rsyncsifresi() + "\"" + cydizin(dayrektor + "loglar.txt") + "\" \"" + sunucuadresi() + anadizin.Text + "/\"");
+        }
+
         private void taskguncelle()
         {
             try
@@ -128,7 +171,7 @@ namespace Backup
                     {
                         tarih = zaman.Split('.');
                         actarih = tarih[0] + "/" + tarih[1] + "/" + tarih[2];
-                        string ekle = runla("schtasks.exe", "/create /sc ONCE /tn \"Bulut Yedekleme " + sira + "\" /TR \"\\\"" + dayrektor + "Konsol.exe\\\" \\\"" + dosyalar + "\\\"\" /st " + saat + ":00 /RU SYSTEM /RL HIGHEST");
+                        string ekle = runla("schtasks.exe", "/create /sc ONCE /sd " + actarih + " /tn \"Bulut Yedekleme " + sira + "\" /TR \"\\\"" + dayrektor + "Konsol.exe\\\" \\\"" + dosyalar + "\\\"\" /st " + saat + ":00 /RU SYSTEM /RL HIGHEST");
                     }
                     if (tip == "Aylık")
                     {
@@ -215,10 +258,11 @@ namespace Backup
             // The file is deleted first so it is created new with the access rules below.
             if (File.Exists(sifredosyasi)) File.Delete(sifredosyasi);
             FileSecurity erisim = new FileSecurity();
-            // This turns off inherited rules without copying them, so the only rule is full
-            // control for the current user.
+            // This turns off inherited rules without copying them, so on Windows the only rule is
+            // full control for the current user.
             erisim.SetAccessRuleProtection(true, false);
-            erisim.AddAccessRule(new FileSystemAccessRule(WindowsIdentity.GetCurrent().User, FileSystemRights.FullControl, AccessControlType.Allow));
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                erisim.AddAccessRule(new FileSystemAccessRule(WindowsIdentity.GetCurrent().User, FileSystemRights.FullControl, AccessControlType.Allow));
             using (FileStream psfs = File.Create(sifredosyasi, 4096, FileOptions.None, erisim))
             using (StreamWriter pswr = new StreamWriter(psfs))
             {
@@ -251,6 +295,149 @@ namespace Backup
             // the thread is aborted, even after the form closes.
             processThread.IsBackground = false;
             processThread.Start();
+        }
+
+        private void kopyala()
+        {
+            string cizgi = aralik + "------------------------------------------------------------------------------------------" + aralik;
+            void ilerle()
+            {
+                if (durum.Value < durum.Maximum) durum.Value = durum.Value + 1;
+            }
+
+            // 1. Bu dizine tanımlı servisleri ve uygulamaları durdur.
+            foreach (ListViewItem gorev in gorevler.Items)
+            {
+                if (gorev.SubItems[2].Text != anadizin.Text) continue;
+                string ad = gorev.SubItems[1].Text;
+                bilgian.Text = "Durduruluyor: " + ad;
+                string sonuc = "tamam";
+                if (gorev.Text == "Service")
+                {
+                    sonuc = servisdurdur(ad);
+                }
+                else
+                {
+                    try
+                    {
+                        foreach (Process p in Process.GetProcessesByName(ad))
+                        {
+                            p.Kill();
+                            p.WaitForExit();
+                        }
+                    }
+                    catch
+                    {
+                        sonuc = "hata";
+                    }
+                }
+                gorev.ImageKey = sonuc;
+                if (sonuc == "tamam")
+                {
+                    WriteLog("Durduruldu (" + ad + ")");
+                    AddMainScreenItem(ad + " durduruldu", "", "tamam");
+                }
+                else
+                {
+                    WriteLog("Durdurulamadı (" + ad + ")" + cizgi + ad + " durdurulamadı." + cizgi);
+                    AddMainScreenItem(ad + " durdurulamadı", ad + " durdurulamadı.", "hata");
+                }
+            }
+            ilerle();
+
+            // 2. Bu dizine tanımlı veritabanlarını sqlbak klasörüne yedekle.
+            foreach (ListViewItem vt in sqller.Items)
+            {
+                if (vt.SubItems[3].Text != anadizin.Text) continue;
+                string veritabani = vt.SubItems[2].Text;
+                string yedekdosyasi = dayrektor + "sqlbak\\" + veritabani + "_" + ((int)DateTime.Now.DayOfWeek).ToString() + ".bak";
+                bilgian.Text = "Yedekleniyor: " + veritabani;
+                try
+                {
+                    string[] giris = sifrecoz(vt.SubItems[1].Text).Split(new char[] { ':' }, 2);
+                    using (SqlConnection baglanti = sqlbaglantisi(vt.Text, giris[0], giris[1]))
+                    {
+                        baglanti.Open();
+                        SqlCommand komut = new SqlCommand("BACKUP DATABASE @veritabani TO DISK = @yedekdosyasi", baglanti);
+                        komut.Parameters.AddWithValue("@veritabani", veritabani);
+                        komut.Parameters.AddWithValue("@yedekdosyasi", yedekdosyasi);
+                        komut.CommandTimeout = 0;
+                        komut.ExecuteNonQuery();
+                    }
+                    WriteLog("Veritabanı Yedeklendi (" + veritabani + ")");
+                    AddMainScreenItem(veritabani + " veritabanı yedeklendi", "", "tamam");
+                    ListViewItem satir = new ListViewItem(yedekdosyasi);
+                    satir.SubItems.Add("SQL Yedekleri");
+                    satir.SubItems.Add(anadizin.Text);
+                    satir.SubItems.Add(" ");
+                    satir.ImageKey = "yok";
+                    dosyalar.Items.Add(satir);
+                }
+                catch (Exception hata)
+                {
+                    WriteLog("Veritabanı Yedeklenemedi (" + veritabani + ")" + cizgi + hata.Message + cizgi);
+                    AddMainScreenItem(veritabani + " veritabanı yedeklenemedi", hata.Message, "hata");
+                }
+            }
+            ilerle();
+
+            // 3. Dosya, klasör ve veritabanı yedeklerini sunucudaki dizine gönder.
+            string baglantihatasi = "";
+            string secenekler = "-rtv " + (ayarsilinen.Checked ? "--delete " : "") + rsyncsifresi();
+            foreach (ListViewItem dosya in dosyalar.Items)
+            {
+                if (dosya.SubItems[2].Text != anadizin.Text) continue;
+                string tur = klasorkontrolu(dosya.Text) ? "Klasör" : "Dosya";
+                bilgian.Text = "Gönderiliyor: " + dosya.Text;
+                string cikti = runla(dayrektor + "rsync.exe", secenekler + "\"" + cydizin(dosya.Text) + "\" \"" + sunucuadresi() + anadizin.Text + "/\"");
+                if (cikti.IndexOf("failed to connect to") > -1 || cikti.IndexOf("ERROR: Unknown module") > -1 || cikti.IndexOf("rsync: writefd_unbuffered") > -1 || cikti.IndexOf("ERROR: auth failed on module") > -1)
+                {
+                    baglantihatasi = cikti;
+                    break;
+                }
+                if (cikti.IndexOf("rsync error") > -1 || cikti.IndexOf("@ERROR") > -1)
+                {
+                    dosya.ImageKey = "hata";
+                    dosya.SubItems[3].Text = DateTime.Now.ToString("yyyy-MM-dd HH:mm") + " Hatalı";
+                    WriteLog(tur + " Yedeklenemedi (" + dosya.Text + ")" + cizgi + cikti + cizgi);
+                    AddMainScreenItem(dosya.SubItems[1].Text + " yedeklenemedi", cikti, "hata");
+                }
+                else
+                {
+                    dosya.ImageKey = "tamam";
+                    dosya.SubItems[3].Text = DateTime.Now.ToString("yyyy-MM-dd HH:mm") + " Başarılı";
+                    WriteLog(tur + " Yedeklendi (" + dosya.Text + ")" + aralik + cikti);
+                    AddMainScreenItem(dosya.SubItems[1].Text + " yedeklendi", cikti, "tamam");
+                }
+                ilerle();
+            }
+
+            // 4. Durdurulan servisleri yeniden başlat.
+            foreach (ListViewItem gorev in gorevler.Items)
+            {
+                if (gorev.Text != "Service" || gorev.SubItems[2].Text != anadizin.Text) continue;
+                string ad = gorev.SubItems[1].Text;
+                bilgian.Text = "Başlatılıyor: " + ad;
+                if (servisbaslat(ad) == "tamam")
+                {
+                    WriteLog("Servis Başlatıldı (" + ad + ")");
+                    AddMainScreenItem(ad + " servisi başlatıldı", "", "tamam");
+                }
+                else
+                {
+                    WriteLog("Servis Başlatılamadı (" + ad + ")" + cizgi + ad + " Windows servisi başlatılamadı." + cizgi);
+                    AddMainScreenItem(ad + " servisi başlatılamadı", "Bellekte yeterli yer olmayabilir ya da servisin başlatılması çok uzun sürmüş olabilir.", "hata");
+                }
+            }
+            ilerle();
+
+            // Bağlantı ya da kimlik hatasında timer1_Tick işlemi durdurur.
+            if (baglantihatasi.Length > 0)
+            {
+                bitsinmi = baglantihatasi;
+                return;
+            }
+            bitir();
         }
 
         private void registiri()
@@ -385,7 +572,7 @@ namespace Backup
                 // These four texts are rsync failure messages for connection, unknown module,
                 // write and authentication errors. kaydet checks for the same set after
                 // zamanlamayukle.
-                if (hatamsj.IndexOf(": failed to connect to") > -1 || hatamsj.IndexOf("ERROR: Unknown module") > -1 || hatamsj.IndexOf("rsync: writefd_unbuffered") > -1 || hatamsj.IndexOf("ERROR: auth failed on module") > -1)
+                if (hatamsj.IndexOf("failed to connect to") > -1 || hatamsj.IndexOf("ERROR: Unknown module") > -1 || hatamsj.IndexOf("rsync: writefd_unbuffered") > -1 || hatamsj.IndexOf("ERROR: auth failed on module") > -1)
                 {
                     dashsure.BackColor = Color.Gray;
                     dashsaklama.BackColor = Color.Gray;
@@ -565,8 +752,7 @@ namespace Backup
                 {
                     senari = "var";
                     sirf = sirf + 1;
-                    // Task rows take their label from column 6, not column 2.
-                    yaz = yaz + itm.SubItems[0].Text + " (" + itm.SubItems[6].Text + ") \n";
+                    yaz = yaz + itm.SubItems[0].Text + " (" + itm.SubItems[1].Text + ") \n";
                 }
             }
 
@@ -600,6 +786,40 @@ namespace Backup
         private void AddDatabases()
         {
 
+        }
+
+        private static readonly byte[] sifreanahtari = SHA256.Create().ComputeHash(Encoding.UTF8.GetBytes("Bulut Yedekleme Ayarlari"));
+
+        /// <summary>
+        /// AES with a random IV: the IV and the encrypted bytes are written together as one line of
+        /// Base64 text.
+        /// </summary>
+        private string sifrele(string metin)
+        {
+            using (Aes aes = Aes.Create())
+            {
+                aes.Key = sifreanahtari;
+                byte[] veri = Encoding.UTF8.GetBytes(metin);
+                byte[] sifreli = aes.CreateEncryptor().TransformFinalBlock(veri, 0, veri.Length);
+                byte[] donus = new byte[aes.IV.Length + sifreli.Length];
+                aes.IV.CopyTo(donus, 0);
+                sifreli.CopyTo(donus, aes.IV.Length);
+                return Convert.ToBase64String(donus);
+            }
+        }
+
+        private string sifrecoz(string metin)
+        {
+            using (Aes aes = Aes.Create())
+            {
+                byte[] veri = Convert.FromBase64String(metin);
+                byte[] iv = new byte[aes.BlockSize / 8];
+                Array.Copy(veri, iv, iv.Length);
+                aes.Key = sifreanahtari;
+                aes.IV = iv;
+                byte[] acik = aes.CreateDecryptor().TransformFinalBlock(veri, iv.Length, veri.Length - iv.Length);
+                return Encoding.UTF8.GetString(acik);
+            }
         }
 
         private void kaydet(string islem)
@@ -673,7 +893,7 @@ namespace Backup
                 string xdsad = zamanlamayukle();
                 // If scheduling fails, the last entry of the list is removed. With an empty list,
                 // the catch ignores the error.
-                if (xdsad.IndexOf(": failed to connect to") > -1 || xdsad.IndexOf("ERROR: Unknown module") > -1 || xdsad.IndexOf("rsync: writefd_unbuffered") > -1 || xdsad.IndexOf("ERROR: auth failed on module") > -1)
+                if (xdsad.IndexOf("failed to connect to") > -1 || xdsad.IndexOf("ERROR: Unknown module") > -1 || xdsad.IndexOf("rsync: writefd_unbuffered") > -1 || xdsad.IndexOf("ERROR: auth failed on module") > -1)
                 {
                     MessageBox.Show("Zamanlama ayarlarınız yüklenemedi. İnternete bağlı olduğunuzdan ve şifrenizin geçerli olduğundan emin olup tekrar deneyiniz. ", "Önemli Uyarı!");
                     try
@@ -813,6 +1033,24 @@ namespace Backup
                 MainScreenList.Items[MainScreenList.Items.Count - 1].EnsureVisible();
             }
             catch { }
+        }
+
+        private void balon(string baslik, string mesaj)
+        {
+            tryikon.BalloonTipTitle = baslik;
+            tryikon.BalloonTipText = mesaj;
+            tryikon.ShowBalloonTip(5000);
+        }
+
+        /// <summary>
+        /// The backup sends everything with the rsync.exe that ships beside the program.
+        /// </summary>
+        private void zorunludosyalar()
+        {
+            if (!File.Exists(dayrektor + "rsync.exe"))
+            {
+                MessageBox.Show("Yedekleme için gerekli olan rsync.exe dosyası program klasöründe bulunamadı. Programı yeniden yükleyiniz.", "Önemli Uyarı!");
+            }
         }
 
 

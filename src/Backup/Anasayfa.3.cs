@@ -442,13 +442,13 @@ namespace Backup
         {
             kaydet("Ayarlar");
             string sonuc = kullanimindir();
-            if (sonuc.IndexOf(": failed to connect to") > -1 || sonuc.IndexOf("ERROR: Unknown module") > -1 || sonuc.IndexOf("rsync: writefd_unbuffered") > -1 || sonuc.IndexOf("ERROR: auth failed on module") > -1)
+            if (sonuc.IndexOf("failed to connect to") > -1 || sonuc.IndexOf("ERROR: Unknown module") > -1 || sonuc.IndexOf("rsync: writefd_unbuffered") > -1 || sonuc.IndexOf("ERROR: auth failed on module") > -1)
             {
                 if (sonuc.IndexOf("ERROR: auth failed on module") > -1 || sonuc.IndexOf("ERROR: Unknown module") > -1)
                 {
                     MessageBox.Show("Kimliğiniz doğrulanamadı. Kullanıcı adı / şifre bilgilerini kontrol edip tekrar deneyiniz.", this.Text);
                 }
-                if (sonuc.IndexOf(": failed to connect to") > -1)
+                if (sonuc.IndexOf("failed to connect to") > -1)
                 {
                     MessageBox.Show("Sunucuya bağlanılamıyor. İnternet bağlantınızı ve sunucu bilgisini kontrol edip tekrar deneyiniz.", "Önemli Uyarı!");
                 }
@@ -667,6 +667,7 @@ namespace Backup
             Stream akis = istemci.OpenRead("http://update-server.example/download/v.php?v=" + versiyon);
             StreamReader okuyucu = new StreamReader(akis);
             string indirmeadresi = okuyucu.ReadToEnd();
+            okuyucu.Close();
             if (indirmeadresi.Length > 0)
             {
                 using (WebClient indirici = new WebClient())
@@ -714,6 +715,7 @@ namespace Backup
             Stream konsolakis = konsolistemci.OpenRead("http://update-server.example/download/v.php?k=" + konsolversiyon);
             StreamReader konsolokuyucu = new StreamReader(konsolakis);
             string konsoladresi = konsolokuyucu.ReadToEnd();
+            konsolokuyucu.Close();
             if (konsoladresi.Length > 0)
             {
                 using (WebClient indirici = new WebClient())
@@ -769,19 +771,7 @@ namespace Backup
             {
                 Cursor.Current = Cursors.WaitCursor;
                 sqlDatabaseList.Items.Clear();
-                SqlConnectionStringBuilder baglantibilgisi = new SqlConnectionStringBuilder();
-                baglantibilgisi.DataSource = sqlServer.Text;
-                baglantibilgisi.PersistSecurityInfo = true;
-                if (sqlUser.Text.Length > 0 && sqlPassword.Text.Length > 0)
-                {
-                    baglantibilgisi.UserID = sqlUser.Text;
-                    baglantibilgisi.Password = sqlPassword.Text;
-                }
-                else
-                {
-                    baglantibilgisi.IntegratedSecurity = true;
-                }
-                SqlConnection baglanti = new SqlConnection(baglantibilgisi.ConnectionString);
+                SqlConnection baglanti = sqlbaglantisi(sqlServer.Text, sqlUser.Text, sqlPassword.Text);
                 baglanti.Open();
                 using (SqlCommand komut = new SqlCommand("SELECT name from sys.databases", baglanti))
                 {
@@ -802,6 +792,26 @@ namespace Backup
                 Cursor.Current = Cursors.Default;
                 MessageBox.Show("Veritabanına bağlanılamadı. Adres bilgisini kontrol edip tekrar deneyiniz.", "Önemli Uyarı!");
             }
+        }
+
+        /// <summary>
+        /// A SQL login when both user and password are given, otherwise Windows authentication.
+        /// </summary>
+        private SqlConnection sqlbaglantisi(string sunucuadi, string kullanici, string parola)
+        {
+            SqlConnectionStringBuilder baglantibilgisi = new SqlConnectionStringBuilder();
+            baglantibilgisi.DataSource = sunucuadi;
+            baglantibilgisi.PersistSecurityInfo = true;
+            if (kullanici.Length > 0 && parola.Length > 0)
+            {
+                baglantibilgisi.UserID = kullanici;
+                baglantibilgisi.Password = parola;
+            }
+            else
+            {
+                baglantibilgisi.IntegratedSecurity = true;
+            }
+            return new SqlConnection(baglantibilgisi.ConnectionString);
         }
 
         private void sqlsa_TextChanged(object sender, EventArgs e)
