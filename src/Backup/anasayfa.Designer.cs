@@ -75,7 +75,7 @@ namespace Backup
                     zamanplanitipi = "Özel";
                     zamanplanigun = f.ozeltarih.Value.ToShortDateString();
                 }
-                zamanplanisaat = f.saat.Text;
+                zamanplanisaat = f.saat.Value.ToString("HH:mm");
                 zamanplanibdizin = f.zamanlamadizini.Text;
                 if (zamanplanigun.Length > 0)
                 {
@@ -89,6 +89,7 @@ namespace Backup
                     kaydet("Zamanli");
                 }
             }
+            f.Dispose();
             taskguncelle();
         }
 
@@ -159,7 +160,7 @@ namespace Backup
                 if (ayardosyaotomatikliste.SelectedItems[0].SubItems[0].Text == "Özel")
                 {
                     f.tablar.SelectedIndex = 2;
-                    f.ozeltarih.Text = ayardosyaotomatikliste.SelectedItems[0].SubItems[1].Text;
+                    f.ozeltarih.Value = Convert.ToDateTime(ayardosyaotomatikliste.SelectedItems[0].SubItems[1].Text);
                 }
                 f.saat.Text = ayardosyaotomatikliste.SelectedItems[0].SubItems[2].Text;
                 f.ShowDialog();
@@ -219,7 +220,7 @@ namespace Backup
                         zamanplanitipi = "Özel";
                         zamanplanigun = f.ozeltarih.Value.ToShortDateString();
                     }
-                    zamanplanisaat = f.saat.Text;
+                    zamanplanisaat = f.saat.Value.ToString("HH:mm");
                     zamanplanibdizin = f.zamanlamadizini.Text;
                     if (zamanplanigun.Length > 0)
                     {
@@ -231,6 +232,7 @@ namespace Backup
 
                     }
                 }
+                f.Dispose();
             }
         }
 
@@ -529,6 +531,7 @@ namespace Backup
                     kilit.ImageIndex = 7;
                     tablar.Enabled = true;
                 }
+                f.Dispose();
             }
         }
 
@@ -561,6 +564,7 @@ namespace Backup
                 }
                 kaydet("Dosyalar");
             }
+            f.Dispose();
         }
 
         private void toolStripMenuItem1_Click_1(object sender, EventArgs e)
