@@ -1,0 +1,59 @@
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Windows.Forms;
+using Backup;
+using Xunit;
+
+namespace Bridavan.Tests
+{
+    /// <summary>Schedules handed to the Task Scheduler, and the update check.</summary>
+    public class ZamanlamaTests
+    {
+        [Fact]
+        public void Zamanlamalar_gun_ve_tarihleriyle_gorev_olarak_kaydedilir()
+        {
+            using (Anasayfa f = Ortam.Form())
+            {
+                f.ayardosyaotomatikliste.Items.Add(new ListViewItem(new[] { "Haftalık", "Pazartesi,Cuma,", "14:30", "Gunluk" }));
+                f.ayardosyaotomatikliste.Items.Add(new ListViewItem(new[] { "Aylık", "15. Günde", "03:00", "Aylik" }));
+                f.ayardosyaotomatikliste.Items.Add(new ListViewItem(new[] { "Özel", "31.12.2026", "23:15", "Ozel" }));
+
+                // A second pass replaces the tasks of the first.
+                Ortam.Cagir(f, "taskguncelle");
+                Ortam.Cagir(f, "taskguncelle");
+
+                string[] gorevler = File.ReadAllLines(f.dayrektor + "schtasks.txt");
+                Assert.Equal(3, gorevler.Length);
+                Assert.Contains(gorevler, g => g.StartsWith("Bulut Yedekleme 1\t/sc weekly /d mon,fri ") && g.Contains("Gunluk") && g.EndsWith("/st 14:30:00 /RU SYSTEM /RL HIGHEST"));
+                Assert.Contains(gorevler, g => g.StartsWith("Bulut Yedekleme 2\t/sc MONTHLY /d 15 ") && g.Contains("/st 03:00:00"));
+                Assert.Contains(gorevler, g => g.StartsWith("Bulut Yedekleme 3\t/sc ONCE /sd 31/12/2026 ") && g.Contains("/st 23:15:00"));
+            }
+        }
+
+        [Fact]
+        public void Guncelleme_ayni_surumde_guncel_yenisinde_indirip_guncelleyiciyi_baslatir()
+        {
+            string d = Ortam.Klasor();
+            File.WriteAllText(d + "surumler.txt", "Bridavan 2.85 http://update-server.example/Bridavan-2.86.zip\n");
+            File.WriteAllText(d + "Bridavan-2.86.zip", "yeni surum");
+            int port = Ortam.BosPort();
+            using (var sunucu = Ortam.Hizmet("update-server.py", "--port " + port + " --versions " + d + "surumler.txt"))
+            using (Anasayfa f = Ortam.Form())
+            {
+                WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
+                Directory.SetCurrentDirectory(f.dayrektor);
+
+                Assert.Equal("Guncel", Ortam.Cagir(f, "guncelle"));
+                Assert.False(File.Exists(f.dayrektor + "updatefile"));
+
+                File.WriteAllText(d + "surumler.txt", "Bridavan 2.86 http://update-server.example/Bridavan-2.86.zip\n");
+                Assert.Equal("Guncellendi", Ortam.Cagir(f, "guncelle"));
+                Assert.Equal("yeni surum", File.ReadAllText(f.dayrektor + "updatefile"));
+                Ortam.Bekle(() => File.Exists(f.dayrektor + "acilanlar.txt"));
+                Assert.StartsWith("Update.exe", File.ReadAllText(f.dayrektor + "acilanlar.txt"));
+                sunucu.Kill();
+            }
+        }
+    }
+}
