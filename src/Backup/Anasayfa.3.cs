@@ -285,7 +285,7 @@ namespace Backup
 
         private void işlemHareketleriToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Process.Start(dayrektor + "loglar.txt");
+            Process.Start("notepad.exe", dayrektor + "loglar.txt");
         }
 
         private void çıkışToolStripMenuItem_Click(object sender, EventArgs e)

@@ -1109,7 +1109,7 @@ namespace Backup
             işlemHareketleriToolStripMenuItem.Text = "İşlem Hareketleri";
             işlemHareketleriToolStripMenuItem.Click += new System.EventHandler(işlemHareketleriToolStripMenuItem_Click);
             güncelleToolStripMenuItem.Name = "güncelleToolStripMenuItem";
-            güncelleToolStripMenuItem.Text = "Güncelle";
+            güncelleToolStripMenuItem.Text = "Güncellemeleri Denetle";
             güncelleToolStripMenuItem.Click += new System.EventHandler(güncelleToolStripMenuItem_Click);
             çıkışToolStripMenuItem.Name = "çıkışToolStripMenuItem";
             çıkışToolStripMenuItem.Text = "Çıkış";
