@@ -103,6 +103,14 @@ namespace Backup
         }
 
         /// <summary>
+        /// The rsync failures for connection, unknown module, write and authentication errors.
+        /// </summary>
+        private bool baglantihatasimi(string cikti)
+        {
+            return cikti.IndexOf("failed to connect to") > -1 || cikti.IndexOf("ERROR: Unknown module") > -1 || cikti.IndexOf("rsync: writefd_unbuffered") > -1 || cikti.IndexOf("ERROR: auth failed on module") > -1;
+        }
+
+        /// <summary>
         /// Fetches kullanim.txt ("depo|kota|sure") from the root of the module into dayrektor and
         /// returns rsync's output.
         /// </summary>
@@ -390,7 +398,7 @@ namespace Backup
                 string tur = klasorkontrolu(dosya.Text) ? "Klasör" : "Dosya";
                 bilgian.Text = "Gönderiliyor: " + dosya.Text;
                 string cikti = runla(dayrektor + "rsync.exe", secenekler + "\"" + cydizin(dosya.Text) + "\" \"" + sunucuadresi() + anadizin.Text + "/\"");
-                if (cikti.IndexOf("failed to connect to") > -1 || cikti.IndexOf("ERROR: Unknown module") > -1 || cikti.IndexOf("rsync: writefd_unbuffered") > -1 || cikti.IndexOf("ERROR: auth failed on module") > -1)
+                if (baglantihatasimi(cikti))
                 {
                     baglantihatasi = cikti;
                     break;
@@ -572,7 +580,7 @@ namespace Backup
                 // These four texts are rsync failure messages for connection, unknown module,
                 // write and authentication errors. kaydet checks for the same set after
                 // zamanlamayukle.
-                if (hatamsj.IndexOf("failed to connect to") > -1 || hatamsj.IndexOf("ERROR: Unknown module") > -1 || hatamsj.IndexOf("rsync: writefd_unbuffered") > -1 || hatamsj.IndexOf("ERROR: auth failed on module") > -1)
+                if (baglantihatasimi(hatamsj))
                 {
                     dashsure.BackColor = Color.Gray;
                     dashsaklama.BackColor = Color.Gray;
@@ -893,7 +901,7 @@ namespace Backup
                 string xdsad = zamanlamayukle();
                 // If scheduling fails, the last entry of the list is removed. With an empty list,
                 // the catch ignores the error.
-                if (xdsad.IndexOf("failed to connect to") > -1 || xdsad.IndexOf("ERROR: Unknown module") > -1 || xdsad.IndexOf("rsync: writefd_unbuffered") > -1 || xdsad.IndexOf("ERROR: auth failed on module") > -1)
+                if (baglantihatasimi(xdsad))
                 {
                     MessageBox.Show("Zamanlama ayarlarınız yüklenemedi. İnternete bağlı olduğunuzdan ve şifrenizin geçerli olduğundan emin olup tekrar deneyiniz. ", "Önemli Uyarı!");
                     try

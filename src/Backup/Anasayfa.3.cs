@@ -442,7 +442,7 @@ namespace Backup
         {
             kaydet("Ayarlar");
             string sonuc = kullanimindir();
-            if (sonuc.IndexOf("failed to connect to") > -1 || sonuc.IndexOf("ERROR: Unknown module") > -1 || sonuc.IndexOf("rsync: writefd_unbuffered") > -1 || sonuc.IndexOf("ERROR: auth failed on module") > -1)
+            if (baglantihatasimi(sonuc))
             {
                 if (sonuc.IndexOf("ERROR: auth failed on module") > -1 || sonuc.IndexOf("ERROR: Unknown module") > -1)
                 {
