@@ -84,13 +84,16 @@ namespace Bridavan.Tests
             using (Anasayfa f = YedeklemeTests.Hazirla(rsync, RsyncSunucu.Sifre))
             {
                 string giris = (string)Ortam.Cagir(f, "sifrele", "sa:" + SqlSunucu.Sifre);
-                Ortam.Al<ListView>(f, "sqller").Items.Add(new ListViewItem(new[] { sql.Adres, giris, "muhasebe", "Gunluk" }));
+                ListView sqller = Ortam.Al<ListView>(f, "sqller");
+                sqller.Items.Add(new ListViewItem(new[] { sql.Adres, giris, "muhasebe", "Gunluk" }));
+                sqller.Items.Add(new ListViewItem(new[] { sql.Adres, giris, "stok", "Gunluk" }));
 
                 YedeklemeTests.Yedekle(f);
 
                 string yedek = "muhasebe_" + (int)DateTime.Now.DayOfWeek + ".bak";
                 Assert.Equal("muhasebe verisi", File.ReadAllText(f.dayrektor + "sqlbak/" + yedek));
                 Assert.Equal("muhasebe verisi", File.ReadAllText(rsync.Modul + "Gunluk/" + yedek));
+                Assert.True(File.Exists(rsync.Modul + "Gunluk/stok_" + (int)DateTime.Now.DayOfWeek + ".bak"));
                 Assert.Empty(Ortam.Al<ListView>(f, "dosyalar").Items);
                 Assert.Equal("", File.ReadAllText(f.dayrektor + "dosyalar.txt"));
             }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -482,7 +483,7 @@ namespace Backup
             {
                 //SQL yedeklerini kaldır...
                 //SQL yedekleri aktardı bilgi uçmasın diye fazla list ederim sadece yedekleme sürecinde başlangıçta, sonra bir işim kalmaz...
-                foreach (ListViewItem itm in dosyalar.Items)
+                foreach (ListViewItem itm in dosyalar.Items.Cast<ListViewItem>().ToList())
                 {
                     if (itm.SubItems[1].Text== "SQL Yedekleri")
                     {
