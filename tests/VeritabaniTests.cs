@@ -47,34 +47,42 @@ namespace Bridavan.Tests
         [Fact]
         public void Sunucu_bulunur_veritabanlari_listelenir_ve_secilenler_eklenir()
         {
-            Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Microsoft SQL Server\Instance Names\SQL").SetValue("BRIDAVANTEST", "MSSQL15.BRIDAVANTEST");
-            using (Anasayfa f = Ortam.Form())
+            RegistryKey ornekler = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Microsoft SQL Server\Instance Names\SQL");
+            ornekler.SetValue("BRIDAVANTEST", "MSSQL15.BRIDAVANTEST");
+            try
             {
-                ComboBox sqlServer = Ortam.Al<ComboBox>(f, "sqlServer");
-                Ortam.Tikla(f, "button1_Click_2");
-                Assert.Contains(Environment.MachineName + "\\BRIDAVANTEST", sqlServer.Items.Cast<string>());
+                using (Anasayfa f = Ortam.Form())
+                {
+                    ComboBox sqlServer = Ortam.Al<ComboBox>(f, "sqlServer");
+                    Ortam.Tikla(f, "button1_Click_2");
+                    Assert.Contains(Environment.MachineName + "\\BRIDAVANTEST", sqlServer.Items.Cast<string>());
 
-                sqlServer.Text = sql.Adres;
-                Ortam.Al<TextBox>(f, "sqlUser").Text = "sa";
-                Ortam.Al<TextBox>(f, "sqlPassword").Text = SqlSunucu.Sifre;
-                Ortam.Tikla(f, "button7_Click");
+                    sqlServer.Text = sql.Adres;
+                    Ortam.Al<TextBox>(f, "sqlUser").Text = "sa";
+                    Ortam.Al<TextBox>(f, "sqlPassword").Text = SqlSunucu.Sifre;
+                    Ortam.Tikla(f, "button7_Click");
 
-                CheckedListBox liste = Ortam.Al<CheckedListBox>(f, "sqlDatabaseList");
-                Assert.Equal(new[] { "muhasebe", "stok" }, liste.Items.Cast<string>().OrderBy(s => s));
+                    CheckedListBox liste = Ortam.Al<CheckedListBox>(f, "sqlDatabaseList");
+                    Assert.Equal(new[] { "muhasebe", "stok" }, liste.Items.Cast<string>().OrderBy(s => s));
 
-                liste.SetItemChecked(0, true);
-                liste.SetItemChecked(1, true);
-                ComboBox dizin = Ortam.Al<ComboBox>(f, "veritabanidizini");
-                dizin.Items.Add("Gunluk");
-                dizin.SelectedIndex = 0;
-                Ortam.Tikla(f, "button8_Click");
+                    liste.SetItemChecked(0, true);
+                    liste.SetItemChecked(1, true);
+                    ComboBox dizin = Ortam.Al<ComboBox>(f, "veritabanidizini");
+                    dizin.Items.Add("Gunluk");
+                    dizin.SelectedIndex = 0;
+                    Ortam.Tikla(f, "button8_Click");
 
-                string[] satirlar = File.ReadAllLines(f.dayrektor + "sqller.txt");
-                Assert.Equal(2, satirlar.Length);
-                string[] alanlar = satirlar[0].Split('|');
-                Assert.Equal(sql.Adres, alanlar[0]);
-                Assert.Equal("sa:" + SqlSunucu.Sifre, Ortam.Cagir(f, "sifrecoz", alanlar[1]));
-                Assert.Equal("Gunluk", alanlar[3]);
+                    string[] satirlar = File.ReadAllLines(f.dayrektor + "sqller.txt");
+                    Assert.Equal(2, satirlar.Length);
+                    string[] alanlar = satirlar[0].Split('|');
+                    Assert.Equal(sql.Adres, alanlar[0]);
+                    Assert.Equal("sa:" + SqlSunucu.Sifre, Ortam.Cagir(f, "sifrecoz", alanlar[1]));
+                    Assert.Equal("Gunluk", alanlar[3]);
+                }
+            }
+            finally
+            {
+                ornekler.DeleteValue("BRIDAVANTEST");
             }
         }
 
