@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Windows.Forms;
 using Backup;
 using Xunit;
@@ -42,7 +43,6 @@ namespace Bridavan.Tests
             using (Anasayfa f = Ortam.Form())
             {
                 WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
-                Directory.SetCurrentDirectory(f.dayrektor);
 
                 Assert.Equal("Guncel", Ortam.Cagir(f, "guncelle"));
                 Assert.False(File.Exists(f.dayrektor + "updatefile"));
@@ -52,6 +52,17 @@ namespace Bridavan.Tests
                 Assert.Equal("yeni surum", File.ReadAllText(f.dayrektor + "updatefile"));
                 Ortam.Bekle(() => File.Exists(f.dayrektor + "acilanlar.txt"));
                 Assert.StartsWith("Update.exe", File.ReadAllText(f.dayrektor + "acilanlar.txt"));
+
+                // An address off the update server is neither downloaded nor run, for the program or Konsol.exe.
+                File.WriteAllText(d + "baska.zip", "baska");
+                foreach (string surum in new[] { "Bridavan 2.87", "Konsol 1.4" })
+                {
+                    File.WriteAllText(d + "surumler.txt", surum + " http://baska-sunucu.example/baska.zip\n");
+                    Assert.IsType<WebException>(Assert.Throws<TargetInvocationException>(() => Ortam.Cagir(f, "guncelle")).InnerException);
+                }
+                Assert.Equal("yeni surum", File.ReadAllText(f.dayrektor + "updatefile"));
+                Assert.False(File.Exists(f.dayrektor + "Konsol.exe"));
+                Assert.Single(File.ReadAllLines(f.dayrektor + "acilanlar.txt"));
                 sunucu.Kill();
             }
         }

@@ -668,11 +668,14 @@ namespace Backup
             StreamReader okuyucu = new StreamReader(akis);
             string indirmeadresi = okuyucu.ReadToEnd();
             okuyucu.Close();
+            istemci.Dispose();
             if (indirmeadresi.Length > 0)
             {
+                // Only the update server's own address is downloaded and run.
+                if (!indirmeadresi.StartsWith("http://update-server.example/")) throw new WebException("Güncelleme adresi güncelleme sunucusunda değil: " + indirmeadresi);
                 using (WebClient indirici = new WebClient())
                 {
-                    indirici.DownloadFile(indirmeadresi, "updatefile");
+                    indirici.DownloadFile(indirmeadresi, dayrektor + "updatefile");
                     ProcessStartInfo guncelleyici = new ProcessStartInfo();
                     guncelleyici.UseShellExecute = true;
                     guncelleyici.WorkingDirectory = dayrektor;
@@ -693,7 +696,7 @@ namespace Backup
                 Process konsol = new Process();
                 ProcessStartInfo konsolbilgisi = new ProcessStartInfo();
                 konsolbilgisi.WindowStyle = ProcessWindowStyle.Normal;
-                konsolbilgisi.FileName = "Konsol.exe";
+                konsolbilgisi.FileName = dayrektor + "Konsol.exe";
                 konsolbilgisi.Arguments = "-v";
                 konsol.StartInfo = konsolbilgisi;
                 konsolbilgisi.RedirectStandardOutput = true;
@@ -705,6 +708,7 @@ namespace Backup
                 string cikti = konsol.StandardOutput.ReadToEnd();
                 cikti += konsol.StandardError.ReadToEnd();
                 konsolversiyon = cikti;
+                konsol.Close();
             }
             else
             {
@@ -716,11 +720,13 @@ namespace Backup
             StreamReader konsolokuyucu = new StreamReader(konsolakis);
             string konsoladresi = konsolokuyucu.ReadToEnd();
             konsolokuyucu.Close();
+            konsolistemci.Dispose();
             if (konsoladresi.Length > 0)
             {
+                if (!konsoladresi.StartsWith("http://update-server.example/")) throw new WebException("Güncelleme adresi güncelleme sunucusunda değil: " + konsoladresi);
                 using (WebClient indirici = new WebClient())
                 {
-                    indirici.DownloadFile(konsoladresi, "Konsol.exe");
+                    indirici.DownloadFile(konsoladresi, dayrektor + "Konsol.exe");
                 }
                 sonuc = "Guncellendi";
                 balon("Güncelleme", "Arkaplan uygulaması güncellendi.");
