@@ -33,6 +33,37 @@ namespace Bridavan.Tests
         }
 
         [Fact]
+        public void Duzenlenen_zamanlama_gorevi_yeni_saatle_kaydedilir()
+        {
+            using (RsyncSunucu rsync = new RsyncSunucu())
+            using (Anasayfa f = YedeklemeTests.Hazirla(rsync, RsyncSunucu.Sifre))
+            {
+                Ortam.Al<ListBox>(f, "ayardizinler").Items.Add("Gunluk");
+                f.ayardosyaotomatikliste.Items.Add(new ListViewItem(new[] { "Aylık", "15. Günde", "03:00", "Gunluk" }));
+                Ortam.Cagir(f, "taskguncelle");
+                Assert.NotEqual(System.IntPtr.Zero, f.ayardosyaotomatikliste.Handle);
+                f.ayardosyaotomatikliste.Items[0].Selected = true;
+
+                // The dialog is modal: a timer of its loop sets the new time and saves.
+                Timer zamanlayici = new Timer { Interval = 100 };
+                zamanlayici.Tick += (s, e) =>
+                {
+                    FormZaman z = Application.OpenForms.OfType<FormZaman>().FirstOrDefault();
+                    if (z == null) return;
+                    zamanlayici.Stop();
+                    z.saat.Value = z.saat.Value.Date.AddHours(4);
+                    Ortam.Tikla(z, "kaydet_Click");
+                };
+                zamanlayici.Start();
+                Ortam.Tikla(f, "ayardosyaotomatikliste_DoubleClick");
+
+                Assert.Equal("Aylık|15. Günde|04:00|Gunluk", File.ReadAllText(rsync.Modul + "zamanli.txt").Trim());
+                Assert.Contains("/sc MONTHLY /d 15 ", File.ReadAllText(f.dayrektor + "schtasks.txt"));
+                Assert.Contains("/st 04:00:00", File.ReadAllText(f.dayrektor + "schtasks.txt"));
+            }
+        }
+
+        [Fact]
         public void Guncelleme_ayni_surumde_guncel_yenisinde_indirip_guncelleyiciyi_baslatir()
         {
             string d = Ortam.Klasor();

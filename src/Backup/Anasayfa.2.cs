@@ -134,60 +134,64 @@ namespace Backup
         {
             try
             {
-                for (int i = 0; i < 10; i++)
+                for (int i = 0; i < 10 + ayardosyaotomatikliste.Items.Count; i++)
                 {
-                    // The delete pass covers only the names "Bulut Yedekleme 0" to "Bulut
-                    // Yedekleme 9". The create pass below numbers the tasks from 1 in list order.
+                    // The delete pass covers the names from "Bulut Yedekleme 0" to nine past the
+                    // length of the list, so the tasks of entries just removed go too. The create
+                    // pass below numbers the tasks from 1 in list order.
                     string sonuc = runla("schtasks.exe", "/delete /TN \"Bulut Yedekleme " + i + "\" /F");
                 }
 
                 int sira = 0;
                 foreach (ListViewItem itm in ayardosyaotomatikliste.Items)
                 {
-                    sira++;
-                    string tip = itm.Text;
-                    string zaman = itm.SubItems[1].Text;
-                    string saat = itm.SubItems[2].Text.Replace("\"", "");
-                    string dosyalar = itm.SubItems[3].Text.Replace("\"", "");
-                    string gunsu = "";
-                    string[] tarih;
-                    string actarih = "";
-                    string aygunu = "";
+                    try
+                    {
+                        sira++;
+                        string tip = itm.Text;
+                        string zaman = itm.SubItems[1].Text;
+                        string saat = itm.SubItems[2].Text.Replace("\"", "");
+                        string dosyalar = itm.SubItems[3].Text.Replace("\"", "");
+                        string gunsu = "";
+                        string[] tarih;
+                        string actarih = "";
+                        string aygunu = "";
 
-                    if (tip == "Haftalık")
-                    {
-                        // Every day name is matched together with its trailing comma, so "Pazar,"
-                        // does not match inside "Pazartesi," and "Cuma," does not match inside
-                        // "Cumartesi,". For example, "Pazartesi,Cuma," gives "mon,fri,".
-                        if (zaman.IndexOf("Pazartesi,") > -1) { gunsu = gunsu + "mon,"; }
-                        if (zaman.IndexOf("Salı,") > -1) { gunsu = gunsu + "tue,"; }
-                        if (zaman.IndexOf("Çarşamba,") > -1) { gunsu = gunsu + "wed,"; }
-                        if (zaman.IndexOf("Perşembe,") > -1) { gunsu = gunsu + "thu,"; }
-                        if (zaman.IndexOf("Cuma,") > -1) { gunsu = gunsu + "fri,"; }
-                        if (zaman.IndexOf("Cumartesi,") > -1) { gunsu = gunsu + "sat,"; }
-                        if (zaman.IndexOf("Pazar,") > -1) { gunsu = gunsu + "sun,"; }
-                        // This drops the trailing comma. If no day matched, gunsu is empty,
-                        // Substring throws, and the outer catch skips this item and all items
-                        // after it.
-                        gunsu = gunsu.Substring(0, gunsu.Length - 1);
-                        // Both the Konsol.exe path and the file list are wrapped in escaped quotes
-                        // so schtasks passes each one as a single argument to the task. dayrektor
-                        // ends with a separator, so the exe name is appended directly. A saat of
-                        // "14" becomes "/st 14:00".
-                        string ekle = runla("schtasks.exe", "/create /sc weekly /d " + gunsu + " /tn \"Bulut Yedekleme " + sira + "\" /TR \"\\\"" + dayrektor + "Konsol.exe\\\" \\\"" + dosyalar + "\\\"\" /st " + saat + ":00 /RU SYSTEM /RL HIGHEST");
+                        if (tip == "Haftalık")
+                        {
+                            // Every day name is matched together with its trailing comma, so "Pazar,"
+                            // does not match inside "Pazartesi," and "Cuma," does not match inside
+                            // "Cumartesi,". For example, "Pazartesi,Cuma," gives "mon,fri,".
+                            if (zaman.IndexOf("Pazartesi,") > -1) { gunsu = gunsu + "mon,"; }
+                            if (zaman.IndexOf("Salı,") > -1) { gunsu = gunsu + "tue,"; }
+                            if (zaman.IndexOf("Çarşamba,") > -1) { gunsu = gunsu + "wed,"; }
+                            if (zaman.IndexOf("Perşembe,") > -1) { gunsu = gunsu + "thu,"; }
+                            if (zaman.IndexOf("Cuma,") > -1) { gunsu = gunsu + "fri,"; }
+                            if (zaman.IndexOf("Cumartesi,") > -1) { gunsu = gunsu + "sat,"; }
+                            if (zaman.IndexOf("Pazar,") > -1) { gunsu = gunsu + "sun,"; }
+                            // This drops the trailing comma. If no day matched, gunsu is empty,
+                            // Substring throws, and the catch below skips this item alone.
+                            gunsu = gunsu.Substring(0, gunsu.Length - 1);
+                            // Both the Konsol.exe path and the file list are wrapped in escaped quotes
+                            // so schtasks passes each one as a single argument to the task. dayrektor
+                            // ends with a separator, so the exe name is appended directly. A saat of
+                            // "14" becomes "/st 14:00".
+                            string ekle = runla("schtasks.exe", "/create /sc weekly /d " + gunsu + " /tn \"Bulut Yedekleme " + sira + "\" /TR \"\\\"" + dayrektor + "Konsol.exe\\\" \\\"" + dosyalar + "\\\"\" /st " + saat + ":00 /RU SYSTEM /RL HIGHEST");
+                        }
+                        if (tip == "Özel")
+                        {
+                            tarih = zaman.Split('.');
+                            actarih = tarih[0] + "/" + tarih[1] + "/" + tarih[2];
+                            string ekle = runla("schtasks.exe", "/create /sc ONCE /sd " + actarih + " /tn \"Bulut Yedekleme " + sira + "\" /TR \"\\\"" + dayrektor + "Konsol.exe\\\" \\\"" + dosyalar + "\\\"\" /st " + saat + ":00 /RU SYSTEM /RL HIGHEST");
+                        }
+                        if (tip == "Aylık")
+                        {
+                            // A time value such as "15. Günde" becomes "15" for /d.
+                            aygunu = zaman.Replace(". Günde", "").Replace("\"", "");
+                            string ekle = runla("schtasks.exe", "/create /sc MONTHLY /d " + aygunu + " /tn \"Bulut Yedekleme " + sira + "\" /TR \"\\\"" + dayrektor + "Konsol.exe\\\" \\\"" + dosyalar + "\\\"\" /st " + saat + ":00 /RU SYSTEM /RL HIGHEST");
+                        }
                     }
-                    if (tip == "Özel")
-                    {
-                        tarih = zaman.Split('.');
-                        actarih = tarih[0] + "/" + tarih[1] + "/" + tarih[2];
-                        string ekle = runla("schtasks.exe", "/create /sc ONCE /sd " + actarih + " /tn \"Bulut Yedekleme " + sira + "\" /TR \"\\\"" + dayrektor + "Konsol.exe\\\" \\\"" + dosyalar + "\\\"\" /st " + saat + ":00 /RU SYSTEM /RL HIGHEST");
-                    }
-                    if (tip == "Aylık")
-                    {
-                        // A time value such as "15. Günde" becomes "15" for /d.
-                        aygunu = zaman.Replace(". Günde", "").Replace("\"", "");
-                        string ekle = runla("schtasks.exe", "/create /sc MONTHLY /d " + aygunu + " /tn \"Bulut Yedekleme " + sira + "\" /TR \"\\\"" + dayrektor + "Konsol.exe\\\" \\\"" + dosyalar + "\\\"\" /st " + saat + ":00 /RU SYSTEM /RL HIGHEST");
-                    }
+                    catch { }
                 }
             }
             catch { }

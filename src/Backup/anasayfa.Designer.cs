@@ -233,6 +233,7 @@ namespace Backup
                     }
                 }
                 f.Dispose();
+                taskguncelle();
             }
         }
 
