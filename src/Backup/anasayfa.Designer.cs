@@ -594,12 +594,14 @@ namespace Backup
                 var regView = Environment.Is64BitOperatingSystem ? Microsoft.Win32.RegistryView.Registry64 : Microsoft.Win32.RegistryView.Registry32;
                 using (var hklm = Microsoft.Win32.RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, regView))
                 {
-                    var instanceKey = hklm.OpenSubKey(@"SOFTWARE\Microsoft\Microsoft SQL Server\Instance Names\SQL", false);
-                    if (instanceKey != null)
+                    using (var instanceKey = hklm.OpenSubKey(@"SOFTWARE\Microsoft\Microsoft SQL Server\Instance Names\SQL", false))
                     {
-                        foreach (var instanceName in instanceKey.GetValueNames())
+                        if (instanceKey != null)
                         {
-                            sqlServer.Items.Add(computerName + "\\" + instanceName);
+                            foreach (var instanceName in instanceKey.GetValueNames())
+                            {
+                                sqlServer.Items.Add(computerName + "\\" + instanceName);
+                            }
                         }
                     }
                 }
@@ -609,6 +611,9 @@ namespace Backup
             }
             catch
             {
+                sqlServer.Enabled = true;
+                Cursor.Current = Cursors.Default;
+                System.Windows.Forms.MessageBox.Show("Bu bilgisayarda SQL Server bulunamadı. Sunucu adını elle yazabilirsiniz.", this.Text);
             }
         }
 
