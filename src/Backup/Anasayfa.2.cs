@@ -78,6 +78,7 @@ namespace Backup
             p.Start();
             string output = p.StandardOutput.ReadToEnd();
             output = output + p.StandardError.ReadToEnd();
+            p.Close();
             return output.ToString();
         }
 
@@ -699,8 +700,8 @@ namespace Backup
 
 
         /// <summary>
-        /// This formats a number of seconds. For example, 3725 gives "1 Saat 2 Dakika 5 Saniye".
-        /// Because the comparisons are strict, exactly 3600 gives "60 Dakika 0 Saniye".
+        /// This formats a number of seconds. For example, 3725 gives "1 Saat 2 Dakika 5 Saniye"
+        /// and 3660 gives "1 Saat 1 Dakika 0 Saniye".
         /// </summary>
         private string surehesapla(int deger)
         {
@@ -709,19 +710,19 @@ namespace Backup
             int saniye = 0;
             int kalan = deger;
             string donus = "";
-            if (kalan > 3600)
+            if (kalan >= 3600)
             {
                 saat = (kalan / 3600);
                 kalan = kalan - (saat * 3600);
             }
-            if (kalan > 60)
+            if (kalan >= 60)
             {
                 dakika = (kalan / 60);
                 kalan = kalan - (dakika * 60);
             }
 
-            // Values up to 60 are shown whole in seconds, so 60 gives "60 Saniye".
-            if (deger < 61)
+            // Values under 60 are shown whole in seconds.
+            if (deger < 60)
             {
                 kalan = deger;
             }
@@ -954,19 +955,21 @@ namespace Backup
                 while (sirf <= 10)
                 {
                     sirf += 1;
-                    ServiceController service = new ServiceController(ins);
-                    service.Refresh();
-                    if (service.Status == ServiceControllerStatus.Stopped)
+                    using (ServiceController service = new ServiceController(ins))
                     {
-                        return "tamam";
-                    }
-                    if (service.Status != ServiceControllerStatus.StopPending && service.Status != ServiceControllerStatus.Stopped)
-                    {
-                        try
+                        service.Refresh();
+                        if (service.Status == ServiceControllerStatus.Stopped)
                         {
-                            service.Stop();
+                            return "tamam";
                         }
-                        catch { }
+                        if (service.Status != ServiceControllerStatus.StopPending && service.Status != ServiceControllerStatus.Stopped)
+                        {
+                            try
+                            {
+                                service.Stop();
+                            }
+                            catch { }
+                        }
                     }
                     Thread.Sleep(3000);
                 }
@@ -989,19 +992,21 @@ namespace Backup
                 while (sirf <= 10)
                 {
                     sirf += 1;
-                    ServiceController service = new ServiceController(ins);
-                    service.Refresh();
-                    if (service.Status == ServiceControllerStatus.Running)
+                    using (ServiceController service = new ServiceController(ins))
                     {
-                        return "tamam";
-                    }
-                    if (service.Status != ServiceControllerStatus.StartPending && service.Status != ServiceControllerStatus.Running)
-                    {
-                        try
+                        service.Refresh();
+                        if (service.Status == ServiceControllerStatus.Running)
                         {
-                            service.Start();
+                            return "tamam";
                         }
-                        catch { }
+                        if (service.Status != ServiceControllerStatus.StartPending && service.Status != ServiceControllerStatus.Running)
+                        {
+                            try
+                            {
+                                service.Start();
+                            }
+                            catch { }
+                        }
                     }
                     Thread.Sleep(3000);
                 }

@@ -777,18 +777,20 @@ namespace Backup
             {
                 Cursor.Current = Cursors.WaitCursor;
                 sqlDatabaseList.Items.Clear();
-                SqlConnection baglanti = sqlbaglantisi(sqlServer.Text, sqlUser.Text, sqlPassword.Text);
-                baglanti.Open();
-                using (SqlCommand komut = new SqlCommand("SELECT name from sys.databases", baglanti))
+                using (SqlConnection baglanti = sqlbaglantisi(sqlServer.Text, sqlUser.Text, sqlPassword.Text))
                 {
-                    using (IDataReader okuyucu = komut.ExecuteReader())
+                    baglanti.Open();
+                    using (SqlCommand komut = new SqlCommand("SELECT name from sys.databases", baglanti))
                     {
-                        while (okuyucu.Read())
+                        using (IDataReader okuyucu = komut.ExecuteReader())
                         {
-                            sqlDatabaseList.Items.Add(okuyucu[0].ToString());
+                            while (okuyucu.Read())
+                            {
+                                sqlDatabaseList.Items.Add(okuyucu[0].ToString());
+                            }
+                            sqlDatabaseList.SelectedIndex = 0;
+                            tabControl1.Enabled = true;
                         }
-                        sqlDatabaseList.SelectedIndex = 0;
-                        tabControl1.Enabled = true;
                     }
                 }
                 Cursor.Current = Cursors.Default;
