@@ -79,7 +79,7 @@ namespace Backup
             string output = p.StandardOutput.ReadToEnd();
             output = output + p.StandardError.ReadToEnd();
             p.Close();
-            return output.ToString();
+            return output;
         }
 
         /// <summary>
@@ -140,7 +140,7 @@ namespace Backup
                     // The delete pass covers the names from "Bulut Yedekleme 0" to nine past the
                     // length of the list, so the tasks of entries just removed go too. The create
                     // pass below numbers the tasks from 1 in list order.
-                    string sonuc = runla("schtasks.exe", "/delete /TN \"Bulut Yedekleme " + i + "\" /F");
+                    runla("schtasks.exe", "/delete /TN \"Bulut Yedekleme " + i + "\" /F");
                 }
 
                 int sira = 0;
@@ -153,7 +153,7 @@ namespace Backup
                         string zaman = itm.SubItems[1].Text;
                         string saat = itm.SubItems[2].Text.Replace("\"", "");
                         string dosyalar = itm.SubItems[3].Text.Replace("\"", "");
-                        string gunsu = "";
+                        string haftagunleri = "";
                         string[] tarih;
                         string actarih = "";
                         string aygunu = "";
@@ -163,33 +163,33 @@ namespace Backup
                             // Every day name is matched together with its trailing comma, so "Pazar,"
                             // does not match inside "Pazartesi," and "Cuma," does not match inside
                             // "Cumartesi,". For example, "Pazartesi,Cuma," gives "mon,fri,".
-                            if (zaman.IndexOf("Pazartesi,") > -1) { gunsu = gunsu + "mon,"; }
-                            if (zaman.IndexOf("Salı,") > -1) { gunsu = gunsu + "tue,"; }
-                            if (zaman.IndexOf("Çarşamba,") > -1) { gunsu = gunsu + "wed,"; }
-                            if (zaman.IndexOf("Perşembe,") > -1) { gunsu = gunsu + "thu,"; }
-                            if (zaman.IndexOf("Cuma,") > -1) { gunsu = gunsu + "fri,"; }
-                            if (zaman.IndexOf("Cumartesi,") > -1) { gunsu = gunsu + "sat,"; }
-                            if (zaman.IndexOf("Pazar,") > -1) { gunsu = gunsu + "sun,"; }
-                            // This drops the trailing comma. If no day matched, gunsu is empty,
-                            // Substring throws, and the catch below skips this item alone.
-                            gunsu = gunsu.Substring(0, gunsu.Length - 1);
+                            if (zaman.IndexOf("Pazartesi,") > -1) { haftagunleri = haftagunleri + "mon,"; }
+                            if (zaman.IndexOf("Salı,") > -1) { haftagunleri = haftagunleri + "tue,"; }
+                            if (zaman.IndexOf("Çarşamba,") > -1) { haftagunleri = haftagunleri + "wed,"; }
+                            if (zaman.IndexOf("Perşembe,") > -1) { haftagunleri = haftagunleri + "thu,"; }
+                            if (zaman.IndexOf("Cuma,") > -1) { haftagunleri = haftagunleri + "fri,"; }
+                            if (zaman.IndexOf("Cumartesi,") > -1) { haftagunleri = haftagunleri + "sat,"; }
+                            if (zaman.IndexOf("Pazar,") > -1) { haftagunleri = haftagunleri + "sun,"; }
+                            // This drops the trailing comma. If no day matched, haftagunleri is
+                            // empty, Substring throws, and the catch below skips this item alone.
+                            haftagunleri = haftagunleri.Substring(0, haftagunleri.Length - 1);
                             // Both the Konsol.exe path and the file list are wrapped in escaped quotes
                             // so schtasks passes each one as a single argument to the task. dayrektor
                             // ends with a separator, so the exe name is appended directly. A saat of
                             // "14" becomes "/st 14:00".
-                            string ekle = runla("schtasks.exe", "/create /sc weekly /d " + gunsu + " /tn \"Bulut Yedekleme " + sira + "\" /TR \"\\\"" + dayrektor + "Konsol.exe\\\" \\\"" + dosyalar + "\\\"\" /st " + saat + ":00 /RU SYSTEM /RL HIGHEST");
+                            runla("schtasks.exe", "/create /sc weekly /d " + haftagunleri + " /tn \"Bulut Yedekleme " + sira + "\" /TR \"\\\"" + dayrektor + "Konsol.exe\\\" \\\"" + dosyalar + "\\\"\" /st " + saat + ":00 /RU SYSTEM /RL HIGHEST");
                         }
                         if (tip == "Özel")
                         {
                             tarih = zaman.Split('.');
                             actarih = tarih[0] + "/" + tarih[1] + "/" + tarih[2];
-                            string ekle = runla("schtasks.exe", "/create /sc ONCE /sd " + actarih + " /tn \"Bulut Yedekleme " + sira + "\" /TR \"\\\"" + dayrektor + "Konsol.exe\\\" \\\"" + dosyalar + "\\\"\" /st " + saat + ":00 /RU SYSTEM /RL HIGHEST");
+                            runla("schtasks.exe", "/create /sc ONCE /sd " + actarih + " /tn \"Bulut Yedekleme " + sira + "\" /TR \"\\\"" + dayrektor + "Konsol.exe\\\" \\\"" + dosyalar + "\\\"\" /st " + saat + ":00 /RU SYSTEM /RL HIGHEST");
                         }
                         if (tip == "Aylık")
                         {
                             // A time value such as "15. Günde" becomes "15" for /d.
                             aygunu = zaman.Replace(". Günde", "").Replace("\"", "");
-                            string ekle = runla("schtasks.exe", "/create /sc MONTHLY /d " + aygunu + " /tn \"Bulut Yedekleme " + sira + "\" /TR \"\\\"" + dayrektor + "Konsol.exe\\\" \\\"" + dosyalar + "\\\"\" /st " + saat + ":00 /RU SYSTEM /RL HIGHEST");
+                            runla("schtasks.exe", "/create /sc MONTHLY /d " + aygunu + " /tn \"Bulut Yedekleme " + sira + "\" /TR \"\\\"" + dayrektor + "Konsol.exe\\\" \\\"" + dosyalar + "\\\"\" /st " + saat + ":00 /RU SYSTEM /RL HIGHEST");
                         }
                     }
                     catch { }
@@ -202,15 +202,13 @@ namespace Backup
         {
             // This subtracts the days of all earlier months from the day of the year, which gives
             // the day of the month. For example, on day 64 of a non-leap year: 64 - (31 + 28) = 5.
-            int allday = DateTime.Now.DayOfYear;
             int bugunay = DateTime.Now.Month;
-            int enduc = 0;
+            int oncekiaylar = 0;
             for (int i = 1; i < bugunay; i++)
             {
-                enduc = enduc + DateTime.DaysInMonth(DateTime.Now.Year, i);
+                oncekiaylar = oncekiaylar + DateTime.DaysInMonth(DateTime.Now.Year, i);
             }
-            int kactanberi = DateTime.Now.DayOfYear - enduc;
-            return kactanberi;
+            return DateTime.Now.DayOfYear - oncekiaylar;
         }
 
         /// <summary>
@@ -221,33 +219,33 @@ namespace Backup
         internal string kacincigun()
         {
             int adet = ayingunu();
-            string myKit = "";
+            string donus = "";
             System.Globalization.CultureInfo culture = new System.Globalization.CultureInfo("tr-TR");
             var gunadi = culture.DateTimeFormat.GetDayName(DateTime.Today.DayOfWeek);
             if (adet < 8)
             {
-                myKit = "Birinci ";
+                donus = "Birinci ";
             }
             // The checks run in rising order and each one overwrites the last, so the highest
             // threshold passed wins.
             if (adet > 7)
             {
-                myKit = "İkinci ";
+                donus = "İkinci ";
             }
             if (adet > 14)
             {
-                myKit = "Üçüncü ";
+                donus = "Üçüncü ";
             }
             if (adet > 21)
             {
-                myKit = "Dördüncü ";
+                donus = "Dördüncü ";
             }
             if (adet > 28)
             {
-                myKit = "Beşinci ";
+                donus = "Beşinci ";
             }
-            myKit = myKit + gunadi + " Günü";
-            return myKit;
+            donus = donus + gunadi + " Günü";
+            return donus;
         }
 
         private void baslat()
@@ -290,19 +288,19 @@ namespace Backup
             durum.Minimum = 0;
             durum.Maximum = 0;
 
-            double dede = 0;
+            int dosyasayisi = 0;
             foreach (ListViewItem itm in dosyalar.Items)
             {
                 //Sadece seçili dizine ait yedeklemeleri yap.
                 if (itm.SubItems[2].Text == anadizin.Text)
                 {
-                    dede = dede + 1;
+                    dosyasayisi = dosyasayisi + 1;
                 }
             }
 
             // The maximum is the number of items under the selected root plus three more steps.
             // For example, 4 matching items give a Maximum of 7.
-            durum.Maximum = Convert.ToInt32(dede) + 3;
+            durum.Maximum = dosyasayisi + 3;
             durum.Value = 0;
             processThread = new Thread(new ThreadStart(kopyala));
             // This is a foreground thread, so the process keeps running until kopyala returns or
@@ -460,11 +458,11 @@ namespace Backup
             {
                 // The old task is removed first because /create without /F fails when the name
                 // already exists.
-                string sonuc = runla("schtasks.exe", "/delete /TN \"BSS Agent\" /F");
+                runla("schtasks.exe", "/delete /TN \"BSS Agent\" /F");
                 // The task starts Bridavan.exe minimised at every logon with the highest run
                 // level.
                 string arg = "/create /tn \"BSS Agent\" /tr \"\\\"" + dayrektor + "Bridavan.exe\\\" /min\" /sc onlogon /RL HIGHEST";
-                string sonuc2 = runla("schtasks.exe", arg);
+                runla("schtasks.exe", arg);
             }
             catch
             {
@@ -532,7 +530,7 @@ namespace Backup
             senkronizeet.Text = "Yedeklemeyi Başlat";
             senkronizeet.Enabled = true;
             anadizin.Enabled = true;
-            durum.Value = Convert.ToInt32(durum.Maximum);
+            durum.Value = durum.Maximum;
             FilesTab.Enabled = true;
             tabsql.Enabled = true;
             tabayar.Enabled = true;
@@ -546,26 +544,26 @@ namespace Backup
         {
             if (File.Exists(dayrektor + "loglar.txt"))
             {
-                DateTime dosyadattm = File.GetLastWriteTime(dayrektor + "loglar.txt");
+                DateTime logtarihi = File.GetLastWriteTime(dayrektor + "loglar.txt");
                 try
                 {
-                    string gets = File.ReadAllText(dayrektor + "loglar.txt");
+                    string logmetni = File.ReadAllText(dayrektor + "loglar.txt");
                     // A dashed separator line anywhere in the log marks the last run as failed.
                     // durdur writes such lines when the user stops a run, so any other log text
                     // containing "---" will also show as a failure.
-                    if (gets.IndexOf("---") > -1)
+                    if (logmetni.IndexOf("---") > -1)
                     {
                         bilgidurum.Text = "Yedeklenemedi";
                         bilgidurum.ForeColor = ColorTranslator.FromHtml("#ff4f4f");
                         bilgiresim.Image = Bridavan.Properties.Resources.basarisiz;
-                        bilgialt.Text = "Hata oluştu. (" + dosyadattm.ToString() + ")";
+                        bilgialt.Text = "Hata oluştu. (" + logtarihi.ToString() + ")";
                     }
                     else
                     {
                         bilgidurum.Text = "Yedeklilik Güncel";
                         bilgidurum.ForeColor = Color.Green;
                         bilgiresim.Image = Bridavan.Properties.Resources.basarili;
-                        bilgialt.Text = "Son yedekleme (" + dosyadattm.ToString() + ")";
+                        bilgialt.Text = "Son yedekleme (" + logtarihi.ToString() + ")";
                     }
                 }
                 catch
@@ -613,13 +611,13 @@ namespace Backup
                         ViewWebButton.Enabled = true;
                         // The panel was set to gray just above, so the final colour here is green.
                         WebDashPanel.BackColor = Color.Green;
-                        string txt = File.ReadAllText(dayrektor + "kullanim.txt");
+                        string kullanim = File.ReadAllText(dayrektor + "kullanim.txt");
                         // kullanim.txt is expected to hold "depo|kota|sure". With fewer parts the
                         // indexing throws, and the catch leaves the panels as they were.
-                        string[] brk = txt.Split('|');
-                        string depo = brk[0];
-                        string kota = brk[1];
-                        string sure = brk[2].Replace(Environment.NewLine, "");
+                        string[] parcalar = kullanim.Split('|');
+                        string depo = parcalar[0];
+                        string kota = parcalar[1];
+                        string sure = parcalar[2].Replace(Environment.NewLine, "");
                         double rkota = Convert.ToDouble(kota);
                         rkota = Math.Ceiling(rkota);
                         dashsaklama1.Text = "Toplam " + depo + " GB";
@@ -632,12 +630,12 @@ namespace Backup
                         {
                             dashsaklama.BackColor = Color.Green;
                         }
-                        string[] gune = sure.Split('-');
+                        string[] tarih = sure.Split('-');
                         // The three dash-separated parts of sure are reversed and joined with
                         // slashes. Convert.ToDateTime then reads that text with the current
                         // culture.
-                        string tarihsonu = gune[2] + "/" + gune[1] + "/" + gune[0];
-                        int arasi = Convert.ToInt32((Convert.ToDateTime(tarihsonu) - DateTime.Today).Days);
+                        string tarihsonu = tarih[2] + "/" + tarih[1] + "/" + tarih[0];
+                        int arasi = (Convert.ToDateTime(tarihsonu) - DateTime.Today).Days;
                         // A date already passed shows as 0 days left. Fewer than 7 days shows
                         // orange.
                         if (arasi < 0) { arasi = 0; }
@@ -747,32 +745,29 @@ namespace Backup
         /// </summary>
         private void anaekranitamamla()
         {
-            string senari = "";
-            int sirf = 0;
+            int hatasayisi = 0;
             string mesaj;
-            string yaz = "";
+            string hatalar = "";
             foreach (ListViewItem itm in dosyalar.Items)
             {
                 if (itm.ImageKey == "hata" && itm.SubItems[2].Text == anadizin.Text)
                 {
-                    senari = "var";
-                    sirf = sirf + 1;
-                    yaz = yaz + itm.SubItems[0].Text + " (" + itm.SubItems[2].Text + ") \n";                    
+                    hatasayisi = hatasayisi + 1;
+                    hatalar = hatalar + itm.SubItems[0].Text + " (" + itm.SubItems[2].Text + ") \n";                    
                 }
             }
             foreach(ListViewItem itm in gorevler.Items)
             {
                 if (itm.ImageKey == "hata" && itm.SubItems[2].Text == anadizin.Text)
                 {
-                    senari = "var";
-                    sirf = sirf + 1;
-                    yaz = yaz + itm.SubItems[0].Text + " (" + itm.SubItems[1].Text + ") \n";
+                    hatasayisi = hatasayisi + 1;
+                    hatalar = hatalar + itm.SubItems[0].Text + " (" + itm.SubItems[1].Text + ") \n";
                 }
             }
 
-            if (sirf > 0)
+            if (hatasayisi > 0)
             {
-                mesaj = "Yedekleme sürecinde (" + sirf.ToString() + ") hatayla karşılaşıldı. \n" + yaz;
+                mesaj = "Yedekleme sürecinde (" + hatasayisi + ") hatayla karşılaşıldı. \n" + hatalar;
                 balon("Yedeklemede Sorun Var", mesaj);
             }
             else
@@ -867,30 +862,30 @@ namespace Backup
                 {
                     // Six lines are written and the sixth entry is never set, so the last line is
                     // empty.
-                    string[] ync = new string[6];
-                    ync[0] = sifrele(sunucu.Text);
-                    ync[1] = sifrele(kadi.Text);
-                    ync[2] = sifrele(sifre.Text);
+                    string[] satirlar = new string[6];
+                    satirlar[0] = sifrele(sunucu.Text);
+                    satirlar[1] = sifrele(kadi.Text);
+                    satirlar[2] = sifrele(sifre.Text);
                     if (ayarsilinen.Checked)
                     {
-                        ync[3] = sifrele("true");
+                        satirlar[3] = sifrele("true");
                     }
                     else
                     {
-                        ync[3] = sifrele("false");
+                        satirlar[3] = sifrele("false");
                     }
                     if (ayararayuz.Checked)
                     {
-                        ync[4] = sifrele("true");
+                        satirlar[4] = sifrele("true");
                     }
                     else
                     {
-                        ync[4] = sifrele("false");
+                        satirlar[4] = sifrele("false");
                     }
                     
-                    foreach(string ying in ync)
+                    foreach(string satir in satirlar)
                     {
-                        file.WriteLine(ying);
+                        file.WriteLine(satir);
                     }
                 }
             }
@@ -904,10 +899,10 @@ namespace Backup
                         file.WriteLine(itm.SubItems[0].Text + "|" + itm.SubItems[1].Text + "|" + itm.SubItems[2].Text + "|" + itm.SubItems[3].Text);
                     }
                 }
-                string xdsad = zamanlamayukle();
+                string sonuc = zamanlamayukle();
                 // If scheduling fails, the last entry of the list is removed. With an empty list,
                 // the catch ignores the error.
-                if (baglantihatasimi(xdsad))
+                if (baglantihatasimi(sonuc))
                 {
                     MessageBox.Show("Zamanlama ayarlarınız yüklenemedi. İnternete bağlı olduğunuzdan ve şifrenizin geçerli olduğundan emin olup tekrar deneyiniz. ", "Önemli Uyarı!");
                     try
@@ -947,15 +942,15 @@ namespace Backup
         /// It returns "tamam" once the service is stopped, otherwise "hata". Stop is only sent when
         /// no stop is already pending.
         /// </summary>
-        private string servisdurdur(string ins)
+        private string servisdurdur(string ad)
         {
-            int sirf = 0;
+            int deneme = 0;
             try
             {
-                while (sirf <= 10)
+                while (deneme <= 10)
                 {
-                    sirf += 1;
-                    using (ServiceController service = new ServiceController(ins))
+                    deneme += 1;
+                    using (ServiceController service = new ServiceController(ad))
                     {
                         service.Refresh();
                         if (service.Status == ServiceControllerStatus.Stopped)
@@ -984,15 +979,15 @@ namespace Backup
         /// This polls up to 11 times, 3 seconds apart. It returns "tamam" once the service is
         /// running, otherwise "hata". Start is only sent when no start is pending.
         /// </summary>
-        private string servisbaslat(string ins)
+        private string servisbaslat(string ad)
         {
-            int sirf = 0;
+            int deneme = 0;
             try
             {
-                while (sirf <= 10)
+                while (deneme <= 10)
                 {
-                    sirf += 1;
-                    using (ServiceController service = new ServiceController(ins))
+                    deneme += 1;
+                    using (ServiceController service = new ServiceController(ad))
                     {
                         service.Refresh();
                         if (service.Status == ServiceControllerStatus.Running)
@@ -1042,12 +1037,12 @@ namespace Backup
         {
             try
             {
-                ListViewItem satirlar = new ListViewItem();
-                satirlar.Text = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-                satirlar.SubItems.Add(deger);
-                satirlar.SubItems.Add(aciklama);
-                satirlar.ImageKey = resim;
-                MainScreenList.Items.Add(satirlar);
+                ListViewItem satir = new ListViewItem();
+                satir.Text = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                satir.SubItems.Add(deger);
+                satir.SubItems.Add(aciklama);
+                satir.ImageKey = resim;
+                MainScreenList.Items.Add(satir);
                 MainScreenList.Items[MainScreenList.Items.Count - 1].EnsureVisible();
             }
             catch { }
