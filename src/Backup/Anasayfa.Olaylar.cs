@@ -67,7 +67,7 @@ namespace Backup
             }
 
 
-            processThread = new System.Threading.Thread(this.registiri);
+            processThread = new System.Threading.Thread(this.baslangicaekle);
             processThread.IsBackground = false;
             processThread.Start();
 

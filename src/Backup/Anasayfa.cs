@@ -452,7 +452,7 @@ namespace Backup
             bitir();
         }
 
-        private void registiri()
+        private void baslangicaekle()
         {
             try
             {
