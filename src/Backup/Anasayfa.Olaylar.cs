@@ -77,26 +77,24 @@ namespace Backup
 
             Control.CheckForIllegalCrossThreadCalls = false;
 
-            string[] hesapdosyasioku;
-            string satiralinmis;
+            string[] satirlar;
 
             ListViewItem listitem;
 
             try
             {
-                hesapdosyasioku = System.IO.File.ReadAllLines(dayrektor + "dosyalar.txt");
+                satirlar = System.IO.File.ReadAllLines(dayrektor + "dosyalar.txt");
 
-                foreach (string satiransal in hesapdosyasioku)
+                foreach (string satir in satirlar)
                 {
-                    satiralinmis = satiransal;
-                    string[] dosyagetir = satiralinmis.Split('|');
+                    string[] alanlar = satir.Split('|');
 
                     listitem = new ListViewItem();
-                    listitem.Text = dosyagetir[0];
-                    listitem.SubItems.Add(dosyagetir[1]);
-                    listitem.SubItems.Add(dosyagetir[2]);
-                    listitem.SubItems.Add(dosyagetir[3]);
-                    listitem.ImageKey = dosyagetir[4];
+                    listitem.Text = alanlar[0];
+                    listitem.SubItems.Add(alanlar[1]);
+                    listitem.SubItems.Add(alanlar[2]);
+                    listitem.SubItems.Add(alanlar[3]);
+                    listitem.ImageKey = alanlar[4];
                     dosyalar.Items.Add(listitem);
                 }
             }
@@ -107,18 +105,17 @@ namespace Backup
 
             try
             {
-                hesapdosyasioku = System.IO.File.ReadAllLines(dayrektor + "gorevler.txt");
+                satirlar = System.IO.File.ReadAllLines(dayrektor + "gorevler.txt");
 
-                foreach (string satiransal in hesapdosyasioku)
+                foreach (string satir in satirlar)
                 {
-                    satiralinmis = satiransal;
-                    string[] dosyagetir = satiralinmis.Split('|');
+                    string[] alanlar = satir.Split('|');
 
                     listitem = new ListViewItem();
-                    listitem.Text = dosyagetir[0];
-                    listitem.SubItems.Add(dosyagetir[1]);
-                    listitem.SubItems.Add(dosyagetir[2]);
-                    listitem.ImageKey = dosyagetir[3];
+                    listitem.Text = alanlar[0];
+                    listitem.SubItems.Add(alanlar[1]);
+                    listitem.SubItems.Add(alanlar[2]);
+                    listitem.ImageKey = alanlar[3];
                     gorevler.Items.Add(listitem);
                 }
             }
@@ -129,17 +126,16 @@ namespace Backup
 
             try
             {
-                hesapdosyasioku = System.IO.File.ReadAllLines(dayrektor + "sqller.txt");
-                foreach (string satiransal in hesapdosyasioku)
+                satirlar = System.IO.File.ReadAllLines(dayrektor + "sqller.txt");
+                foreach (string satir in satirlar)
                 {
-                    satiralinmis = satiransal;
-                    string[] dosyagetir = satiralinmis.Split('|');
+                    string[] alanlar = satir.Split('|');
 
                     listitem = new ListViewItem();
-                    listitem.Text = dosyagetir[0];
-                    listitem.SubItems.Add(dosyagetir[1]);
-                    listitem.SubItems.Add(dosyagetir[2]);
-                    listitem.SubItems.Add(dosyagetir[3]);
+                    listitem.Text = alanlar[0];
+                    listitem.SubItems.Add(alanlar[1]);
+                    listitem.SubItems.Add(alanlar[2]);
+                    listitem.SubItems.Add(alanlar[3]);
                     sqller.Items.Add(listitem);
                 }
             }
@@ -150,17 +146,16 @@ namespace Backup
 
             try
             {
-                hesapdosyasioku = System.IO.File.ReadAllLines(dayrektor + "zamanli.txt");
-                foreach (string satiransal in hesapdosyasioku)
+                satirlar = System.IO.File.ReadAllLines(dayrektor + "zamanli.txt");
+                foreach (string satir in satirlar)
                 {
-                    satiralinmis = satiransal;
-                    string[] dosyagetir = satiralinmis.Split('|');
+                    string[] alanlar = satir.Split('|');
 
                     listitem = new ListViewItem();
-                    listitem.Text = dosyagetir[0];
-                    listitem.SubItems.Add(dosyagetir[1]);
-                    listitem.SubItems.Add(dosyagetir[2]);
-                    listitem.SubItems.Add(dosyagetir[3]);
+                    listitem.Text = alanlar[0];
+                    listitem.SubItems.Add(alanlar[1]);
+                    listitem.SubItems.Add(alanlar[2]);
+                    listitem.SubItems.Add(alanlar[3]);
                     ayardosyaotomatikliste.Items.Add(listitem);
                 }
             }
@@ -171,13 +166,10 @@ namespace Backup
 
             try
             {
-                hesapdosyasioku = System.IO.File.ReadAllLines(dayrektor + "dizinler.txt");
-                foreach (string satiransal in hesapdosyasioku)
+                satirlar = System.IO.File.ReadAllLines(dayrektor + "dizinler.txt");
+                foreach (string satir in satirlar)
                 {
-                    satiralinmis = satiransal;
-
-                    ayardizinler.Items.Add(satiralinmis);
-
+                    ayardizinler.Items.Add(satir);
                 }
                 anadizin.Items.Clear();
                 dizinuy.Items.Clear();
@@ -198,13 +190,13 @@ namespace Backup
 
             try
             {
-                hesapdosyasioku = System.IO.File.ReadAllLines(dayrektor + "ayarlar.txt");
-                sunucu.Text = sifrecoz(hesapdosyasioku[0].ToString());
-                kadi.Text = sifrecoz(hesapdosyasioku[1].ToString());
-                sifre.Text = sifrecoz(hesapdosyasioku[2].ToString());
-                if (sifrecoz(hesapdosyasioku[3].ToString()) == "true") { ayarsilinen.Checked = true; }
+                satirlar = System.IO.File.ReadAllLines(dayrektor + "ayarlar.txt");
+                sunucu.Text = sifrecoz(satirlar[0]);
+                kadi.Text = sifrecoz(satirlar[1]);
+                sifre.Text = sifrecoz(satirlar[2]);
+                if (sifrecoz(satirlar[3]) == "true") { ayarsilinen.Checked = true; }
 
-                if (sifrecoz(hesapdosyasioku[4].ToString()) == "true") { ayararayuz.Checked = true; tablar.Enabled = false; kilit.ImageIndex = 6; }
+                if (sifrecoz(satirlar[4]) == "true") { ayararayuz.Checked = true; tablar.Enabled = false; kilit.ImageIndex = 6; }
             }
             catch
             {
@@ -352,7 +344,7 @@ namespace Backup
         {
             WindowState = FormWindowState.Normal;
             base.Show();
-            tablar.SelectTab(0);
+            tablar.SelectTab(tabonizleme);
         }
 
         private void gizle_Click(object sender, EventArgs e)
@@ -491,7 +483,7 @@ namespace Backup
             servisadi.Items.Clear();
             foreach (ServiceController servis in servisler)
             {
-                servisadi.Items.Add(servis.ServiceName.ToString());
+                servisadi.Items.Add(servis.ServiceName);
             }
             servisekleme.Visible = true;
         }
@@ -509,7 +501,7 @@ namespace Backup
         {
             WindowState = FormWindowState.Normal;
             base.Show();
-            tablar.SelectTab(4);
+            tablar.SelectTab(tabayar);
         }
 
         private void button3_Click_1(object sender, EventArgs e)
@@ -523,7 +515,7 @@ namespace Backup
                 System.Globalization.CultureInfo kultur = new System.Globalization.CultureInfo("tr-TR");
                 string gunadi = kultur.DateTimeFormat.GetDayName(DateTime.Today.DayOfWeek);
                 string saat = DateTime.Now.ToString("HH:mm");
-                string bugun = DateTime.Now.ToShortDateString().ToString();
+                string bugun = DateTime.Now.ToShortDateString();
                 int bugunkugun = ayingunu();
                 int secilengun = 0;
                 if (zamanli.SubItems[0].Text == "Aylık" && zamanli.SubItems[1].Text.IndexOf(".") > -1)
@@ -536,7 +528,7 @@ namespace Backup
                     || (zamanli.SubItems[0].Text == "Haftalık" && zamanli.SubItems[1].Text.IndexOf(gunadi + ",") > -1)
                     || (zamanli.SubItems[0].Text == "Aylık" && zamanli.SubItems[1].Text == kacincigun())
                     || (zamanli.SubItems[0].Text == "Aylık" && secilengun == bugunkugun)
-                    || (zamanli.SubItems[0].Text == "Özel" && zamanli.SubItems[1].Text == DateTime.Now.ToShortDateString().ToString()))
+                    || (zamanli.SubItems[0].Text == "Özel" && zamanli.SubItems[1].Text == DateTime.Now.ToShortDateString()))
                 {
                     if (zamanli.SubItems[2].Text == saat)
                     {
@@ -620,7 +612,7 @@ namespace Backup
             uygulamaadi.Items.Clear();
             foreach (Process p in processler)
             {
-                uygulamaadi.Items.Add(p.ProcessName.ToString());
+                uygulamaadi.Items.Add(p.ProcessName);
             }
             uygulama.Visible = true;
         }
@@ -633,7 +625,7 @@ namespace Backup
         private void Anasayfa_Shown(object sender, EventArgs e)
         {
             string[] argumanlar = System.Environment.GetCommandLineArgs();
-            if (argumanlar.Count() > 1)
+            if (argumanlar.Length > 1)
             {
                 if (argumanlar[1] == "/min")
                 {
@@ -762,7 +754,7 @@ namespace Backup
         private void button5_Click(object sender, EventArgs e)
         {
             string veritabani = "aaa";
-            string yedekdosyasi = Path.GetDirectoryName(Application.ExecutablePath).ToString() + "\\" + veritabani + "_" + ((int)DateTime.Now.DayOfWeek).ToString() + ".bak";
+            string yedekdosyasi = Path.GetDirectoryName(Application.ExecutablePath) + "\\" + veritabani + "_" + ((int)DateTime.Now.DayOfWeek).ToString() + ".bak";
             SqlConnection baglanti = new SqlConnection("Data Source=;Initial Catalog=;Persist Security Info=True;Integrated Security=SSPI;");
             baglanti.Open();
             SqlCommand komut = new SqlCommand("BACKUP DATABASE [aaa] TO  DISK = @yedekdosyasi", baglanti);
