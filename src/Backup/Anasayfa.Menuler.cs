@@ -24,7 +24,7 @@ namespace Backup
                 if (f.tablar.SelectedTab.Name == "haftalik")
                 {
                     zamanplanitipi = "Haftalık";
-                    if (f.pazartesi.Checked.ToString() == "True")
+                    if (f.pazartesi.Checked == true)
                     {
                         zamanplanigun = zamanplanigun + "Pazartesi,";
                     }
@@ -112,7 +112,7 @@ namespace Backup
 
                 if (ayardosyaotomatikliste.SelectedItems[0].SubItems[0].Text == "Haftalık")
                 {
-                    f.tablar.SelectedIndex = 0;
+                    f.tablar.SelectedTab = f.haftalik;
                     if (ayardosyaotomatikliste.SelectedItems[0].SubItems[1].Text.IndexOf("Pazartesi,") > -1)
                     {
                         f.pazartesi.Checked = true;
@@ -144,7 +144,7 @@ namespace Backup
                 }
                 if (ayardosyaotomatikliste.SelectedItems[0].SubItems[0].Text == "Aylık")
                 {
-                    f.tablar.SelectedIndex = 1;
+                    f.tablar.SelectedTab = f.aylik;
                     if (ayardosyaotomatikliste.SelectedItems[0].SubItems[1].Text.IndexOf("Günde") > -1)
                     {
                         string[] gun = ayardosyaotomatikliste.SelectedItems[0].SubItems[1].Text.Split('.');
@@ -159,7 +159,7 @@ namespace Backup
                 }
                 if (ayardosyaotomatikliste.SelectedItems[0].SubItems[0].Text == "Özel")
                 {
-                    f.tablar.SelectedIndex = 2;
+                    f.tablar.SelectedTab = f.ozel;
                     f.ozeltarih.Value = Convert.ToDateTime(ayardosyaotomatikliste.SelectedItems[0].SubItems[1].Text);
                 }
                 f.saat.Text = ayardosyaotomatikliste.SelectedItems[0].SubItems[2].Text;
@@ -169,7 +169,7 @@ namespace Backup
                     if (f.tablar.SelectedTab.Name == "haftalik")
                     {
                         zamanplanitipi = "Haftalık";
-                        if (f.pazartesi.Checked.ToString() == "True")
+                        if (f.pazartesi.Checked == true)
                         {
                             zamanplanigun = zamanplanigun + "Pazartesi,";
                         }
@@ -253,7 +253,7 @@ namespace Backup
 
         private void tabControl1_Selected(object sender, TabControlEventArgs e)
         {
-            if (tabControl1.SelectedTab.Name.ToString() == "tabPage2")
+            if (tabControl1.SelectedTab.Name == "tabPage2")
             {
                 sqlfiltre.Text = "";
             }
@@ -518,7 +518,7 @@ namespace Backup
             if (kilit.ImageIndex == 7)
             {
                 kilit.ImageIndex = 6;
-                tablar.SelectTab(0);
+                tablar.SelectTab(tabonizleme);
                 tablar.Enabled = false;
 
             }
@@ -549,7 +549,7 @@ namespace Backup
                 f.dosyadizini.Items.Add(dr);
             }
             f.ShowDialog();
-            if ((f.kayit) == "evet" && f.dosyadizini.SelectedItem.ToString().Length > 0)
+            if (f.kayit == "evet" && f.dosyadizini.SelectedItem.ToString().Length > 0)
             {
                 foreach (TreeNode d in f.tampon.Nodes)
                 {
@@ -557,7 +557,7 @@ namespace Backup
                     System.Windows.Forms.ListViewItem ekle;
                     ekle = new ListViewItem();
                     ekle.Text = d.Text;
-                    ekle.SubItems.Add(dyol[(dyol.Count() - 1)]);
+                    ekle.SubItems.Add(dyol[dyol.Length - 1]);
                     ekle.SubItems.Add(f.dosyadizini.Text);
                     ekle.SubItems.Add(" ");
                     ekle.ImageKey = "yok";
@@ -587,10 +587,7 @@ namespace Backup
                 sqlServer.Items.Clear();
                 sqlServer.Enabled = false;
                 System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
-                // GetLocalComputerName
                 string computerName = Environment.MachineName;
-
-                // LocalMachine_SqlServerRegPath
                 var regView = Environment.Is64BitOperatingSystem ? Microsoft.Win32.RegistryView.Registry64 : Microsoft.Win32.RegistryView.Registry32;
                 using (var hklm = Microsoft.Win32.RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, regView))
                 {
