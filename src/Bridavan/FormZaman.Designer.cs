@@ -211,9 +211,7 @@ public partial class FormZaman : Form
 		aylik.UseVisualStyleBackColor = true;
 		gunum.Enabled = false;
 		gunum.FormattingEnabled = true;
-		System.Windows.Forms.ComboBox.ObjectCollection items = gunum.Items;
-		object[] items2 = new string[7] { "Pazartesi", "Salı", "Çarşamba", "Perşembe", "Cuma", "Cumartesi", "Pazar" };
-		items.AddRange(items2);
+		gunum.Items.AddRange(new object[] { "Pazartesi", "Salı", "Çarşamba", "Perşembe", "Cuma", "Cumartesi", "Pazar" });
 		gunum.Location = new System.Drawing.Point(310, 90);
 		gunum.Name = "gunum";
 		gunum.Size = new System.Drawing.Size(96, 27);
@@ -222,9 +220,7 @@ public partial class FormZaman : Form
 		gunum.Visible = false;
 		ayin.Enabled = false;
 		ayin.FormattingEnabled = true;
-		System.Windows.Forms.ComboBox.ObjectCollection items3 = ayin.Items;
-		items2 = new string[4] { "Birinci", "İkinci", "Üçüncü", "Dördüncü" };
-		items3.AddRange(items2);
+		ayin.Items.AddRange(new object[] { "Birinci", "İkinci", "Üçüncü", "Dördüncü" });
 		ayin.Location = new System.Drawing.Point(208, 90);
 		ayin.Name = "ayin";
 		ayin.Size = new System.Drawing.Size(96, 27);
@@ -241,15 +237,13 @@ public partial class FormZaman : Form
 		OrdinalRadio.Visible = false;
 		OrdinalRadio.CheckedChanged += new System.EventHandler(ay_CheckedChanged);
 		gunu.FormattingEnabled = true;
-		System.Windows.Forms.ComboBox.ObjectCollection items4 = gunu.Items;
-		items2 = new string[31]
+		gunu.Items.AddRange(new object[]
 		{
 			"1", "2", "3", "4", "5", "6", "7", "8", "9", "10",
 			"11", "12", "13", "14", "15", "16", "17", "18", "19", "20",
 			"21", "22", "23", "24", "25", "26", "27", "28", "29", "30",
 			"31"
-		};
-		items4.AddRange(items2);
+		});
 		gunu.Location = new System.Drawing.Point(79, 63);
 		gunu.Name = "gunu";
 		gunu.Size = new System.Drawing.Size(52, 27);
