@@ -723,7 +723,7 @@ namespace Backup
             sqlServer.Location = new System.Drawing.Point(100, 12);
             sqlServer.Name = "sqlServer";
             sqlServer.Size = new System.Drawing.Size(330, 24);
-            sqlServer.TextChanged += new System.EventHandler(sqlsa_TextChanged);
+            sqlServer.TextChanged += new System.EventHandler(sqlServer_TextChanged);
             button1.Location = new System.Drawing.Point(440, 11);
             button1.Name = "button1";
             button1.Size = new System.Drawing.Size(88, 26);
@@ -736,7 +736,7 @@ namespace Backup
             sqlUser.Location = new System.Drawing.Point(100, 45);
             sqlUser.Name = "sqlUser";
             sqlUser.Size = new System.Drawing.Size(140, 24);
-            sqlUser.TextChanged += new System.EventHandler(sqlu_TextChanged);
+            sqlUser.TextChanged += new System.EventHandler(sqlUser_TextChanged);
             label15.AutoSize = true;
             label15.Location = new System.Drawing.Point(250, 48);
             label15.Name = "label15";
@@ -745,7 +745,7 @@ namespace Backup
             sqlPassword.Name = "sqlPassword";
             sqlPassword.PasswordChar = '*';
             sqlPassword.Size = new System.Drawing.Size(140, 24);
-            sqlPassword.TextChanged += new System.EventHandler(sqls_TextChanged);
+            sqlPassword.TextChanged += new System.EventHandler(sqlPassword_TextChanged);
             button7.Location = new System.Drawing.Point(440, 44);
             button7.Name = "button7";
             button7.Size = new System.Drawing.Size(88, 26);
@@ -875,7 +875,7 @@ namespace Backup
             vazgec.Name = "vazgec";
             vazgec.Size = new System.Drawing.Size(90, 28);
             vazgec.Text = "Vazgeç";
-            vazgec.Click += new System.EventHandler(button4_Click);
+            vazgec.Click += new System.EventHandler(vazgec_Click);
             uygulama.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             uygulama.Controls.Add(groupBox1);
             uygulama.Controls.Add(groupBox2);
@@ -1076,7 +1076,7 @@ namespace Backup
             ViewWebButton.Name = "ViewWebButton";
             ViewWebButton.Size = new System.Drawing.Size(170, 32);
             ViewWebButton.Text = "Web'den Gör";
-            ViewWebButton.Click += new System.EventHandler(button9_Click_1);
+            ViewWebButton.Click += new System.EventHandler(ViewWebButton_Click);
             button10.Location = new System.Drawing.Point(195, 250);
             button10.Name = "button10";
             button10.Size = new System.Drawing.Size(170, 32);
@@ -1189,9 +1189,9 @@ namespace Backup
             Name = "Anasayfa";
             StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             Text = "Bulut Yedekleme";
-            Load += new System.EventHandler(Form1_Load);
+            Load += new System.EventHandler(Anasayfa_Load);
             Shown += new System.EventHandler(Anasayfa_Shown);
-            Resize += new System.EventHandler(Form1_Resize);
+            Resize += new System.EventHandler(Anasayfa_Resize);
             FormClosing += new System.Windows.Forms.FormClosingEventHandler(Anasayfa_FormClosing);
             FormClosed += new System.Windows.Forms.FormClosedEventHandler(Anasayfa_FormClosed);
             panel1.ResumeLayout(false);

@@ -496,7 +496,7 @@ namespace Backup
             }
         }
 
-        private void button9_Click_1(object sender, EventArgs e)
+        private void ViewWebButton_Click(object sender, EventArgs e)
         {
             ViewWebButton.Enabled = false;
             if (WebDashPanel.BackColor == System.Drawing.Color.Green)

@@ -19,7 +19,7 @@ namespace Backup
 {
     public partial class Anasayfa : Form
     {
-        private void Form1_Load(object sender, EventArgs e)
+        private void Anasayfa_Load(object sender, EventArgs e)
         {
             this.Text = "Bulut Yedekleme " + versiyon;
             zorunludosyalar();
@@ -252,7 +252,7 @@ namespace Backup
             this.Hide();
         }
 
-        private void Form1_Resize(object sender, EventArgs e)
+        private void Anasayfa_Resize(object sender, EventArgs e)
         {
             durum.Width = altkisim.Width - 215;
             anadizin.Width = altkisim.Width - 215;
@@ -460,7 +460,7 @@ namespace Backup
         {
         }
 
-        private void button4_Click(object sender, EventArgs e)
+        private void vazgec_Click(object sender, EventArgs e)
         {
             servisekleme.Visible = false;
         }
@@ -814,7 +814,7 @@ namespace Backup
             return new SqlConnection(baglantibilgisi.ConnectionString);
         }
 
-        private void sqlsa_TextChanged(object sender, EventArgs e)
+        private void sqlServer_TextChanged(object sender, EventArgs e)
         {
             sqlfiltre.Text = "";
             tabControl1.Enabled = false;
@@ -905,14 +905,14 @@ namespace Backup
         {
         }
 
-        private void sqls_TextChanged(object sender, EventArgs e)
+        private void sqlPassword_TextChanged(object sender, EventArgs e)
         {
             sqlfiltre.Text = "";
             tabControl1.Enabled = false;
             sqlDatabaseList.Items.Clear();
         }
 
-        private void sqlu_TextChanged(object sender, EventArgs e)
+        private void sqlUser_TextChanged(object sender, EventArgs e)
         {
             sqlfiltre.Text = "";
             tabControl1.Enabled = false;
